@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BattleGridMoney
+{
+    public string moneyValue;
+    public string unit;
+}

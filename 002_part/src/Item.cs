@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+
+[Serializable]
+public class Item
+{
+    /// <summary>
+    /// id
+    /// </summary>
+    public int id;
+    /// <summary>
+    /// 名字
+    /// </summary>
+    public string name;
+    /// <summary>
+    /// 描述
+    /// </summary>
+    public string desc;
+}
+
+[Serializable]
+public class ItemList
+{
+    public List<Item> list;
+
+    private static ItemList _inst;
+    public static ItemList inst
+    {
+        get
+        {
+            if (_inst == null)
+            {
+                var set = UnityEngine.Resources .Load<UnityEngine.TextAsset>("table/Item");
+                if (set != null && !string.IsNullOrEmpty(set.text))
+                {
+                    _inst = UnityEngine.JsonUtility.FromJson<ItemList>(set.text);
+                }
+                else
+                {
+                    _inst = new ItemList();
+                    _inst.list = new List<Item>();
+                }
+            }
+            return _inst;
+        }
+    }
+}
