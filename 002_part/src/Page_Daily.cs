@@ -1,5 +1,4 @@
 using UnityEngine;
-using LanguageEnum;
 
 /// <summary>
 /// Daily task popup with three fixed rows; row i (0..2) reads DailyTaskList entry i,

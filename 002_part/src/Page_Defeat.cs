@@ -1,5 +1,4 @@
 using UnityEngine;
-using LanguageEnum;
 
 /// <summary>
 /// Defeat popup. It offers a rewarded-ad revive or a return to the first enemy of the current map.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LanguageEnum;
 
 /// <summary>
 /// Holds the Page_Defeat widget references, found by fixed paths under the prefab root.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LanguageEnum;
 
 /// <summary>
 /// Diamond shop. Index i of _diamonds is the pack bought through OnBuyCoins(i); btn0 requests index

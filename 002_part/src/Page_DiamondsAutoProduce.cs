@@ -1,5 +1,4 @@
 using UnityEngine;
-using LanguageEnum;
 
 /// <summary>
 /// Holds the Page_Diamonds widget references. Shop1..Shop6 are paid packs, and Shop0 is the ad slot

@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
 
-using BeltaRex.Utils;
-using BigMath;
-using BigMath.Unit;
 
 /// <summary>
 /// 页面

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using BeltaRex.Utils;
-using BigMath;
-using BigMath.Unit;
 
 /// <summary>
 /// 页面

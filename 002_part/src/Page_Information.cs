@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using BeltaRex.Utils;
-using BigMath;
-using BigMath.Unit;
 
 /// <summary>
 /// 页面

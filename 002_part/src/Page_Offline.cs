@@ -1,7 +1,5 @@
-using DG.Tweening;
 using Spine;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Offline earnings pop-up: the player takes the stored amount by closing (type 1), watching an ad

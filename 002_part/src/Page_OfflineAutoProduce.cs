@@ -1,7 +1,4 @@
-using CustomEvent;
-using DG.Tweening;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Holds references to the offline pop-up's widgets, looked up by hierarchy path in DoInit.

@@ -1,12 +1,9 @@
-using CustomEvent;
-using DG.Tweening;
 using Spine;
 using Spine.Unity;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 /// <summary>
 /// Plays the unlock reveal: the character animation, then the effects, then the four skills shown
 /// one after another, then the close button.

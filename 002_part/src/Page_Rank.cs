@@ -1,11 +1,8 @@
-using CustomEvent;
-using DG.Tweening;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Networking;
-using UnityEngine.UI;
 
 /// <summary>
 /// Leaderboard window: the top list comes from Tools_JsonUtility, and the player's own rank is

@@ -1,6 +1,4 @@
-using DG.Tweening;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Holds references to the leaderboard's widgets, looked up by hierarchy path.

@@ -1,7 +1,5 @@
-using DG.Tweening;
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Rare unit box offer: bought with gems or an ad (placement "8"), and it reports the result

@@ -78,6 +78,7 @@ public class Page_Victory : Page_VictoryAutoProduce
                 // Pays five times the shown coin reward, e.g. a reward of "200" pays "1000",
                 // passed as a long-number string.
                 GetMoneyWindow.inst.SetDataAndShow(SLongNumberCalculator.multiply(_money, 5), SLongMoneyManager.MoneyType.Money1);
+                _money = null;
                 toNext();
                 isClose = true;
                 UIUtils.CloseWindows(Ts , this , Shadow2);
@@ -122,6 +123,7 @@ public class Page_Victory : Page_VictoryAutoProduce
 
         // Pays three times the shown coin reward, e.g. "200" becomes "600".
         GetMoneyWindow.inst.SetDataAndShow(SLongNumberCalculator.multiply(_money, 3), SLongMoneyManager.MoneyType.Money1);
+        _money = null;
         toNext();
         isClose = true;
         Hide();
@@ -129,6 +131,12 @@ public class Page_Victory : Page_VictoryAutoProduce
 
     void toNext()
     {
+        // Pays the shown reward once; the ad and gem paths paid their multiple and cleared it.
+        if (_money != null)
+        {
+            GetMoneyWindow.inst.SetDataAndShow(_money, SLongMoneyManager.MoneyType.Money1);
+            _money = null;
+        }
     }
 	
 	IEnumerator startToNext()

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class OwnData
+{
+    public string Rank;
+    public string ScoreStr;
+}
