@@ -220,8 +220,8 @@ public class IAPManager : MonoBehaviour, IStoreListener
                 break;
             //免费礼包
             case 6:
-                System.Random r = new System.Random();
-                GetMoneyWindow.inst.SetDataAndShow(r.Next(3, 21).ToString(), SLongMoneyManager.MoneyType.Diamond);
+                CacheDate.instance.adsType = CacheDate.AdsType.Diamonds;
+                ADS.Instance.onRewGivenCallback(CacheDate.instance.adsType.ToString(), CacheDate.instance.adsType.ToString());
                 break;
 
 

@@ -23,11 +23,11 @@ public class Page_Award : Window
 
     private static string UIPath { get { return "Page_Award"; } }
 
-    public GameObject Shadow2;
-    public TweenScale Ts;
-    public UILabel AwardLabel;
-    public UILabel Num;
-    public CKButton Confirm;
+    GameObject Shadow2;
+    TweenScale Ts;
+    UILabel AwardLabel;
+    UILabel Num;
+    CKButton Confirm;
 
     string _desc;
     string _count;

@@ -21,11 +21,11 @@ public class Page_VipBack : Window
 
     private static string UIPath { get { return "Page_VipBack"; } }
 
-    public CKButton Shadow;
-    public GameObject Shadow2;
-    public TweenScale Ts;
-    public UILabel Content;
-    public CKButton Close;
+    CKButton Shadow;
+    GameObject Shadow2;
+    TweenScale Ts;
+    UILabel Content;
+    CKButton Close;
     bool isClose = false;
 
     protected override void DoInit()
