@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.CompilerServices;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -14,12 +17,27 @@ public class GameRun
 
     public GameRun()
     {
-        DataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(DataDir);
+        DataDir = NewDataDir();
     }
 
     /// <summary>
-    /// Runs the script and returns what the game printed on standard output.
+    /// The in-process tests keep their saved data in a folder of their own too.
+    /// </summary>
+    [ModuleInitializer]
+    internal static void UseOwnDataDir()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", NewDataDir());
+    }
+
+    static string NewDataDir()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        return dir;
+    }
+
+    /// <summary>
+    /// Runs the script (then quit) and returns what the game printed on standard output.
     /// </summary>
     public string Play(string script)
     {
@@ -44,17 +62,77 @@ public class GameRun
     }
 
     /// <summary>
-    /// The text a `show` printed for the object at path, or null when it was not shown.
+    /// What each `show` printed: one dictionary per show, from object path to the rest of its line.
     /// </summary>
-    public static string Line(string output, string path)
+    public static List<Dictionary<string, string>> Shows(string output)
     {
+        var shows = new List<Dictionary<string, string>>();
         foreach (string line in output.Split('\n'))
         {
-            if (line.StartsWith(path + " ") || line == path)
+            if (line.StartsWith("== t="))
             {
-                return line.Substring(path.Length).Trim();
+                shows.Add(new Dictionary<string, string>());
+            }
+            else if (shows.Count > 0 && line.Length > 0 && line != "==")
+            {
+                int cut = line.IndexOf(' ');
+                shows[shows.Count - 1][cut < 0 ? line : line.Substring(0, cut)] = cut < 0 ? "" : line.Substring(cut + 1);
+            }
+        }
+        return shows;
+    }
+
+    /// <summary>
+    /// The text of the label at path in a show, without its quotes; null when it was not shown.
+    /// </summary>
+    public static string Label(Dictionary<string, string> show, string path)
+    {
+        string rest;
+        if (!show.TryGetValue(path, out rest) || !rest.StartsWith("\""))
+        {
+            return null;
+        }
+        return rest.Substring(1, rest.IndexOf('"', 1) - 1);
+    }
+
+    /// <summary>
+    /// A value the game saved in its PlayerPrefs file, or null.
+    /// </summary>
+    public string Saved(string key)
+    {
+        string file = Path.Combine(DataDir, "PlayerPrefs.json");
+        if (!File.Exists(file))
+        {
+            return null;
+        }
+        using (var doc = System.Text.Json.JsonDocument.Parse(File.ReadAllText(file)))
+        {
+            foreach (var part in doc.RootElement.EnumerateObject())
+            {
+                System.Text.Json.JsonElement value;
+                if (part.Value.TryGetProperty(key, out value))
+                {
+                    return value.ToString();
+                }
             }
         }
         return null;
     }
+}
+
+/// <summary>
+/// One game started in the test process, shared by the tests of the "game" collection.
+/// </summary>
+public class StartedGame
+{
+    public StartedGame()
+    {
+        EngineHost.CreatePlaceholder("Scene").AddComponent<CTProjectEntry>();
+        EngineHost.Frame();
+    }
+}
+
+[CollectionDefinition("game")]
+public class GameCollection : ICollectionFixture<StartedGame>
+{
 }

@@ -83,8 +83,12 @@ public class GameWindow : Window
     protected override void DoShow()
     {
         ChangeScene();
+        Update();
     }
 
+    /// <summary>
+    /// Shows the wallet and the income per second.
+    /// </summary>
     void Update()
     {
         SetText(coinLabel, SingerObject<SLongUnitTransform>.inst.Transform(SingerObject<SLongMoneyManager>.inst.GetMoney(SLongMoneyManager.MoneyType.Money1)));
