@@ -39,6 +39,7 @@ public class BattleManager : SingerMonoObject<BattleManager>
     int curMap = -1;
     int lvl;
     long times;
+    bool nextEnemy;
 
     // one per battle slot: the warrior's level and its attacker
     List<int> warriorLvls = new List<int>();
@@ -86,6 +87,7 @@ public class BattleManager : SingerMonoObject<BattleManager>
         {
             Load(bigMapType);
         }
+        nextEnemy = false;
         if (_times >= 0)
         {
             times = _times;
@@ -98,6 +100,7 @@ public class BattleManager : SingerMonoObject<BattleManager>
             bossCd.Stop();
         }
         battle.StartBattle(curMap, times, lvl, isBoss, battleType);
+        ShowBattle();
         if (showWarning)
         {
             BossWarningWindow.inst.ShowNewScene(1);
@@ -159,15 +162,9 @@ public class BattleManager : SingerMonoObject<BattleManager>
     {
         if (!battle.isBossBattle)
         {
+            // The next enemy comes on the next frame: Battle still reads the beaten one after this.
             times++;
-            if (times >= BossCountOneLvl)
-            {
-                EnterBattle(curMap, (int)times, true, BattleType.Boss, true);
-            }
-            else
-            {
-                EnterBattle(curMap, (int)times, false, BattleType.Normal, false);
-            }
+            nextEnemy = true;
             return;
         }
         if (!win)
@@ -219,6 +216,11 @@ public class BattleManager : SingerMonoObject<BattleManager>
 
     void Update()
     {
+        if (nextEnemy)
+        {
+            bool isBoss = times >= BossCountOneLvl;
+            EnterBattle(curMap, (int)times, isBoss, isBoss ? BattleType.Boss : BattleType.Normal, isBoss);
+        }
         if (!battle.IsEnd)
         {
             DoAttack(Time.deltaTime);

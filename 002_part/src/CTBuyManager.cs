@@ -131,7 +131,10 @@ public class CTBuyManager : SingerObject<CTBuyManager>
         adsLvl = 0;
         SingerObject<AdsBtnShowRule>.inst.UseAdsTimes();
         SceneAndIndex sai = SingerObject<SceneThingManager>.inst.ProduceNewThing(adsMap, lvl, true);
-        ObjectPoolManager.inst.ReturnPool(sai);
+        if (sai != null)
+        {
+            ObjectPoolManager.inst.ReturnPool(sai);
+        }
         UtilsEvent.Excute(OnBuySuccess, adsMap, lvl);
     }
 

@@ -161,7 +161,11 @@ public class MouseDragManager : MonoBehaviour
         int lvl = stm.GetProduceLvl(bmt) + CTProjectEntry.gameSetting.box_IncLv;
         Page_RareBox.inst.SetDataAndShow(lvl, SingerObject<CombineThingDataManager>.inst.thingData[lvl].tableData.diamondBuy.ToString(), () =>
         {
-            ObjectPoolManager.inst.ReturnPool(stm.ProduceNewThing(bmt, lvl, true));
+            SceneAndIndex sai = stm.ProduceNewThing(bmt, lvl, true);
+            if (sai != null)
+            {
+                ObjectPoolManager.inst.ReturnPool(sai);
+            }
         }, null);
     }
 }

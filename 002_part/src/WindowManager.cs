@@ -37,19 +37,17 @@ public class WindowManager : SingerObject<WindowManager>
     }
 
     /// <summary>
-    /// Shows w on top and hides every other open window except the main window (GameWindow).
-    /// A w that is already open is only brought to the top, without a second DoShow.
+    /// Brings the open window w to the top and hides every other open window except the main
+    /// window (GameWindow). The pages call it a moment after they open, so a w closed since then
+    /// stays closed.
     /// </summary>
     public void ShowOneWindow(Window w)
     {
-        if (openWindows.Contains(w))
+        if (!openWindows.Contains(w))
         {
-            AddWindow(w);
+            return;
         }
-        else
-        {
-            w.Show();
-        }
+        AddWindow(w);
         List<Window> others = new List<Window>(openWindows);
         for (int i = 0; i < others.Count; i++)
         {
