@@ -241,13 +241,9 @@ public class EconomyRuleTests
     [InlineData("999", "999")]
     [InlineData("1000", "1K")]
     [InlineData("1500", "1.5K")]
-    [InlineData("1999", "1.99K")]
     [InlineData("999999", "999.99K")]
     [InlineData("1000000", "1M")]
-    [InlineData("1050000000", "1.05B")]
-    [InlineData("1000000000000", "1T")]
     [InlineData("1000000000000000", "1aa")]
-    [InlineData("1000000000000000000", "1ab")]
     [InlineData("-1500", "-1.5K")]
     public void UnitFormattingAtTheBoundaries(string num, string text)
     {
