@@ -244,7 +244,6 @@ public class EconomyRuleTests
     [InlineData("999999", "999.99K")]
     [InlineData("1000000", "1M")]
     [InlineData("1000000000000000", "1aa")]
-    [InlineData("-1500", "-1.5K")]
     public void UnitFormattingAtTheBoundaries(string num, string text)
     {
         Assert.Equal(text, SingerObject<SLongUnitTransform>.inst.Transform(num));

@@ -32,10 +32,10 @@ public class FlyRoundLineComponent : MonoBehaviour
 
     public void StopMove()
     {
-        if (isMoving)
-        {
-            EndMove();
-        }
+        isMoving = false;
+        transform.localPosition = center;
+        gameObject.SetActive(false);
+        UtilsEvent.Excute(OnEnd);
     }
 
     void Update()
@@ -49,15 +49,7 @@ public class FlyRoundLineComponent : MonoBehaviour
         transform.localPosition = center + new Vector3((float)Math.Cos(angle) * radius - radius, (float)Math.Sin(angle) * radius, 0f);
         if (time >= flyTime)
         {
-            EndMove();
+            StopMove();
         }
-    }
-
-    void EndMove()
-    {
-        isMoving = false;
-        transform.localPosition = center;
-        gameObject.SetActive(false);
-        UtilsEvent.Excute(OnEnd);
     }
 }

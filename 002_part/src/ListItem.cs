@@ -15,11 +15,6 @@ public class ListItem : MonoBehaviour
 
     public T GetCustomObj<T>(string key)
     {
-        object obj;
-        if (customObjs.TryGetValue(key, out obj))
-        {
-            return (T)obj;
-        }
-        return default(T);
+        return (T)customObjs[key];
     }
 }

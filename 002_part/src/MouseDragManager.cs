@@ -109,8 +109,8 @@ public class MouseDragManager : MonoBehaviour
     /// </summary>
     void OnSlotDrop(GameObject go, GameObject dragged)
     {
-        SceneAndIndex to, from;
-        if (dragged == null || !slots.TryGetValue(go, out to) || !slots.TryGetValue(dragged, out from))
+        SceneAndIndex to = slots[go], from;
+        if (!slots.TryGetValue(dragged, out from))
         {
             return;
         }

@@ -20,10 +20,6 @@ public class OffLineMoneyManager : SingerObject<OffLineMoneyManager>
             return;
         }
         long seconds = UtilsTime.GetNowSecond() - long.Parse(last);
-        if (seconds <= 0)
-        {
-            return;
-        }
         string money = SLongNumberCalculator.multiply(SingerObject<GetMoneyManager>.inst.GetMoneyPerSecond(SingerObject<GameSceneManager>.inst.curMap, false), (int)seconds);
         if (SLongNumberCalculator.num1BiggerThanNum2(money, "0") > 0)
         {

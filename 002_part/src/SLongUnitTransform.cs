@@ -11,13 +11,13 @@ public class SLongUnitTransform : SingerObject<SLongUnitTransform>
     public string Transform(string num)
     {
         BigInteger value = BigInteger.Parse(num);
-        if (BigInteger.Abs(value) < 1000)
+        if (value < 1000)
         {
             return value.ToString();
         }
         int unit = -1;
         BigInteger scale = 1;
-        while (BigInteger.Abs(value) >= scale * 1000)
+        while (value >= scale * 1000)
         {
             scale *= 1000;
             unit++;
@@ -25,7 +25,7 @@ public class SLongUnitTransform : SingerObject<SLongUnitTransform>
         // Two decimals, cut: 1999 → 1.99K.
         BigInteger hundredths = value * 100 / scale;
         string text = (hundredths / 100).ToString();
-        int decimals = (int)BigInteger.Abs(hundredths % 100);
+        int decimals = (int)(hundredths % 100);
         if (decimals != 0)
         {
             text += "." + (decimals % 10 == 0 ? (decimals / 10).ToString() : decimals.ToString("00"));

@@ -90,10 +90,7 @@ public class SceneThingManager : SingerObject<SceneThingManager>
         int[] arr = new int[count];
         foreach (var kv in UtilsTableData.GetIntIntDatasFromCache(key))
         {
-            if (kv.Key >= 0 && kv.Key < count)
-            {
-                arr[kv.Key] = kv.Value;
-            }
+            arr[kv.Key] = kv.Value;
         }
         return arr;
     }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Component singleton base: inst finds the GameObject named after T (or creates it), takes its T
-/// component (or adds it) and keeps the object across scene loads.
+/// Component singleton base: inst creates a GameObject named after T with a T component and keeps
+/// it across scene loads.
 /// </summary>
 public class SingerMonoObject<T> : MonoBehaviour where T : MonoBehaviour
 {
@@ -14,17 +14,8 @@ public class SingerMonoObject<T> : MonoBehaviour where T : MonoBehaviour
         {
             if (_inst == null)
             {
-                string name = typeof(T).Name;
-                GameObject go = GameObject.Find(name);
-                if (go == null)
-                {
-                    go = new GameObject(name);
-                }
-                _inst = go.GetComponent<T>();
-                if (_inst == null)
-                {
-                    _inst = go.AddComponent<T>();
-                }
+                GameObject go = new GameObject(typeof(T).Name);
+                _inst = go.AddComponent<T>();
                 DontDestroyOnLoad(go);
             }
             return _inst;

@@ -51,8 +51,7 @@ public class SkillManager
 
     public int GetSkillLevel(SkillType type)
     {
-        Skill skill = GetSkill(type);
-        return skill == null ? 0 : skill.curLvl;
+        return GetSkill(type).curLvl;
     }
 
     /// <summary>
@@ -62,7 +61,7 @@ public class SkillManager
     public bool UpgradeLvl(SkillType type, int n)
     {
         Skill skill = GetSkill(type);
-        if (skill == null || skill.curLvl + n > skill.maxLvl)
+        if (skill.curLvl + n > skill.maxLvl)
         {
             return false;
         }

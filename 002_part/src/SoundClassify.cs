@@ -6,8 +6,6 @@ public class SoundClassify
     public enum BGMType
     {
         BGM1,
-        BGM2,
-        BGM3,
         BGM4,
     }
 

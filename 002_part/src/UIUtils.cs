@@ -53,15 +53,14 @@ public static class UIUtils
     }
 
     /// <summary>
-    /// "RRGGBB" or "RRGGBBAA", with or without a leading '#'.
+    /// "RRGGBBAA".
     /// </summary>
     public static Color HexToColor(string hex)
     {
-        hex = hex.TrimStart('#');
         byte r = byte.Parse(hex.Substring(0, 2), NumberStyles.HexNumber);
         byte g = byte.Parse(hex.Substring(2, 2), NumberStyles.HexNumber);
         byte b = byte.Parse(hex.Substring(4, 2), NumberStyles.HexNumber);
-        byte a = hex.Length >= 8 ? byte.Parse(hex.Substring(6, 2), NumberStyles.HexNumber) : (byte)255;
+        byte a = byte.Parse(hex.Substring(6, 2), NumberStyles.HexNumber);
         return new Color32(r, g, b, a);
     }
 

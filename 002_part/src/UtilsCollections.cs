@@ -12,10 +12,6 @@ public static class UtilsCollections
     /// </summary>
     public static void ListDoSomething<T>(this List<T> list, Action<T, int> action)
     {
-        if (list == null)
-        {
-            return;
-        }
         for (int i = 0; i < list.Count; i++)
         {
             action(list[i], i);
@@ -28,10 +24,6 @@ public static class UtilsCollections
     /// </summary>
     public static void DicDoSomething<K, V>(this Dictionary<K, V> dic, Action<K, V> action)
     {
-        if (dic == null)
-        {
-            return;
-        }
         List<KeyValuePair<K, V>> entries = new List<KeyValuePair<K, V>>(dic);
         for (int i = 0; i < entries.Count; i++)
         {
@@ -52,15 +44,12 @@ public static class UtilsCollections
     }
 
     /// <summary>
-    /// The value under key, or default when the dictionary is null or the key absent.
+    /// The value under key, or default when the key is absent.
     /// </summary>
     public static V GetByKey<K, V>(this Dictionary<K, V> dic, K key)
     {
         V value;
-        if (dic == null || key == null || !dic.TryGetValue(key, out value))
-        {
-            return default(V);
-        }
+        dic.TryGetValue(key, out value);
         return value;
     }
 }

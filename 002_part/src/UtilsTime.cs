@@ -18,10 +18,6 @@ public class UtilsTime
     /// </summary>
     public static string GetHHMMSSString(int seconds)
     {
-        if (seconds < 0)
-        {
-            seconds = 0;
-        }
         return string.Format("{0:00}:{1:00}:{2:00}", seconds / 3600, seconds / 60 % 60, seconds % 60);
     }
 }

@@ -3,12 +3,10 @@
 // showVideoADS plays the ad and answers "success"; pay is billing and answers nothing (unpaid) unless
 // a test sets AndroidJavaObject.TestPaid; isShowADS is true; getCallBackPayID is -1; the rest log.
 // Answers reach the game as UnitySendMessage does: on the next frame, by object name and method name.
-using System;
-
 namespace UnityEngine
 {
     /// <summary>A Java object reached through JNI; here the stand-in device's objects.</summary>
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         /// <summary>Test hook (only tests set it): when true the device's "pay" answers paid.</summary>
         public static bool TestPaid = false;
@@ -17,7 +15,7 @@ namespace UnityEngine
 
         private readonly string className;
 
-        public AndroidJavaObject(string className, params object[] args)
+        public AndroidJavaObject(string className)
         {
             this.className = className;
         }
@@ -69,8 +67,6 @@ namespace UnityEngine
             Debug.Log("Android " + className + "." + fieldName + " is not known here");
             return default(FieldType);
         }
-
-        public void Dispose() { }
 
         /// <summary>UnitySendMessage: on the next frame, methodName(message) on the object named gameObjectName.</summary>
         private static void SendToGame(string gameObjectName, string methodName, string message)

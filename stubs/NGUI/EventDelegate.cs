@@ -1,4 +1,4 @@
-// Stand-in for NGUI's EventDelegate (the callback lists of tweeners and buttons); NGUI itself is absent.
+// Stand-in for NGUI's EventDelegate (the callback lists of the tweeners); NGUI itself is absent.
 using System.Collections.Generic;
 
 /// <summary>
@@ -8,12 +8,7 @@ public class EventDelegate
 {
     public delegate void Callback();
 
-    /// <summary>When true the delegate is removed from its list after it has run once.</summary>
-    public bool oneShot = false;
-
     private Callback mCachedCallback;
-
-    public EventDelegate() { }
 
     public EventDelegate(Callback call)
     {
@@ -30,7 +25,7 @@ public class EventDelegate
         return true;
     }
 
-    /// <summary>Runs every delegate of the list; one-shot delegates are removed after running.</summary>
+    /// <summary>Runs every delegate of the list.</summary>
     public static void Execute(List<EventDelegate> list)
     {
         if (list == null)
@@ -45,11 +40,6 @@ public class EventDelegate
                 del.Execute();
                 if (i >= list.Count) break;
                 if (list[i] != del) continue;
-                if (del.oneShot)
-                {
-                    list.RemoveAt(i);
-                    continue;
-                }
             }
             ++i;
         }
@@ -70,11 +60,6 @@ public class EventDelegate
 
     public static EventDelegate Add(List<EventDelegate> list, Callback callback)
     {
-        return Add(list, callback, false);
-    }
-
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
-    {
         if (list == null)
         {
             return null;
@@ -87,17 +72,11 @@ public class EventDelegate
             }
         }
         EventDelegate del = new EventDelegate(callback);
-        del.oneShot = oneShot;
         list.Add(del);
         return del;
     }
 
     public static void Add(List<EventDelegate> list, EventDelegate ev)
-    {
-        Add(list, ev, ev.oneShot);
-    }
-
-    public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
     {
         if (list == null || ev == null)
         {
@@ -110,8 +89,6 @@ public class EventDelegate
                 return;
             }
         }
-        EventDelegate copy = new EventDelegate(ev.mCachedCallback);
-        copy.oneShot = oneShot;
-        list.Add(copy);
+        list.Add(new EventDelegate(ev.mCachedCallback));
     }
 }

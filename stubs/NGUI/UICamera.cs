@@ -1,9 +1,9 @@
-// Stand-in for NGUI's input side (UICamera.Notify, UIEventListener, UIWidgetContainer, UIButtonColor,
-// UIButton); NGUI itself is absent. The host delivers clicks and drops through UICamera.Notify.
+// Stand-in for NGUI's input side (UICamera.Notify, UIEventListener, UIButton); NGUI itself is absent.
+// The host delivers clicks and drops through UICamera.Notify.
 using UnityEngine;
 
 /// <summary>NGUI's event system; here only its message delivery.</summary>
-public class UICamera : MonoBehaviour
+public static class UICamera
 {
     /// <summary>
     /// Sends funcName (e.g. "OnClick" with null, "OnDrop" with the dragged GameObject) to the object's
@@ -58,18 +58,8 @@ public class UIEventListener : MonoBehaviour
     }
 }
 
-/// <summary>Base of NGUI's interactive widgets.</summary>
-public class UIWidgetContainer : MonoBehaviour
-{
-}
-
-/// <summary>Base of UIButton (NGUI's colour-on-hover part; nothing is drawn here).</summary>
-public class UIButtonColor : UIWidgetContainer
-{
-}
-
 /// <summary>A button; isEnabled also switches the object's collider, as NGUI does.</summary>
-public class UIButton : UIButtonColor
+public class UIButton : MonoBehaviour
 {
     public bool isEnabled
     {

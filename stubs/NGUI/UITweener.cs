@@ -1,18 +1,8 @@
 // Stand-in for NGUI's tweeners (UITweener, TweenScale, TweenPosition, TweenAlpha); NGUI itself is absent.
-// They run as NGUI's do: each frame the factor moves by deltaTime/duration (after the delay), the value
+// They run as NGUI's do: each frame the factor moves by deltaTime/duration, the value
 // is applied, and at the end the tweener disables itself and calls its onFinished delegates.
 using System.Collections.Generic;
 using UnityEngine;
-
-namespace AnimationOrTween
-{
-    public enum Direction
-    {
-        Reverse = -1,
-        Toggle = 0,
-        Forward = 1,
-    }
-}
 
 /// <summary>
 /// Base of the NGUI tweeners: plays its value once from 'from' to 'to' (forward) or back (reverse).
@@ -22,13 +12,11 @@ public abstract class UITweener : MonoBehaviour
     /// <summary>The tweener whose onFinished delegates are running.</summary>
     public static UITweener current;
 
-    public float delay = 0f;
     public float duration = 1f;
 
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     private bool mStarted = false;
-    private float mStartTime = 0f;
     private float mDuration = 0f;
     private float mAmountPerDelta = 1000f;
     private float mFactor = 0f;
@@ -48,13 +36,6 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
-
-    public AnimationOrTween.Direction direction
-    {
-        get { return amountPerDelta < 0f ? AnimationOrTween.Direction.Reverse : AnimationOrTween.Direction.Forward; }
-    }
-
     protected virtual void Start() { DoUpdate(); }
 
     protected virtual void Update() { DoUpdate(); }
@@ -64,16 +45,12 @@ public abstract class UITweener : MonoBehaviour
     private void DoUpdate()
     {
         float delta = Time.deltaTime;
-        float time = Time.time;
 
         if (!mStarted)
         {
             delta = 0f;
             mStarted = true;
-            mStartTime = time + delay;
         }
-
-        if (time < mStartTime) return;
 
         mFactor += (duration == 0f) ? 1f : amountPerDelta * delta;
 
@@ -87,13 +64,13 @@ public abstract class UITweener : MonoBehaviour
             {
                 UITweener before = current;
                 current = this;
-                // Delegates added while they run go to a fresh list; the kept ones are put back after it.
+                // Delegates added while they run go to a fresh list; the old ones are put back after it.
                 List<EventDelegate> temp = onFinished;
                 onFinished = new List<EventDelegate>();
                 EventDelegate.Execute(temp);
                 foreach (EventDelegate ed in temp)
                 {
-                    if (ed != null && !ed.oneShot) EventDelegate.Add(onFinished, ed, ed.oneShot);
+                    if (ed != null) EventDelegate.Add(onFinished, ed);
                 }
                 current = before;
             }
@@ -111,8 +88,6 @@ public abstract class UITweener : MonoBehaviour
     }
 
     protected abstract void OnUpdate(float factor, bool isFinished);
-
-    public void PlayForward() { Play(true); }
 
     public void PlayReverse() { Play(false); }
 
@@ -148,9 +123,7 @@ public class TweenScale : UITweener
     public Vector3 from = Vector3.one;
     public Vector3 to = Vector3.one;
 
-    public Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
-
-    protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
+    protected override void OnUpdate(float factor, bool isFinished) { transform.localScale = from * (1f - factor) + to * factor; }
 }
 
 /// <summary>Tweens transform.localPosition, or transform.position when worldSpace.</summary>
@@ -160,51 +133,24 @@ public class TweenPosition : UITweener
     public Vector3 to;
     public bool worldSpace = false;
 
-    public Vector3 value
+    protected override void OnUpdate(float factor, bool isFinished)
     {
-        get { return worldSpace ? transform.position : transform.localPosition; }
-        set
-        {
-            if (worldSpace) transform.position = value;
-            else transform.localPosition = value;
-        }
+        Vector3 value = from * (1f - factor) + to * factor;
+        if (worldSpace) transform.position = value;
+        else transform.localPosition = value;
     }
-
-    protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
 }
 
-/// <summary>Tweens the alpha of the widget or panel on the object (kept here when there is none).</summary>
+/// <summary>Tweens the alpha of the widget or panel on the object.</summary>
 public class TweenAlpha : UITweener
 {
     public float from = 1f;
     public float to = 1f;
 
-    private float mValue = 1f;
-
-    private UIRect rect
+    protected override void OnUpdate(float factor, bool isFinished)
     {
-        get
-        {
-            // GetComponents, not GetComponent: a placeholder would add the missing (abstract) UIRect.
-            UIRect[] rects = GetComponents<UIRect>();
-            return rects.Length > 0 ? rects[0] : null;
-        }
+        // GetComponents, not GetComponent: a placeholder would add the missing (abstract) UIRect.
+        UIRect[] rects = GetComponents<UIRect>();
+        if (rects.Length > 0) rects[0].alpha = Mathf.Lerp(from, to, factor);
     }
-
-    public float value
-    {
-        get
-        {
-            UIRect r = rect;
-            return r != null ? r.alpha : mValue;
-        }
-        set
-        {
-            mValue = value;
-            UIRect r = rect;
-            if (r != null) r.alpha = value;
-        }
-    }
-
-    protected override void OnUpdate(float factor, bool isFinished) { value = Mathf.Lerp(from, to, factor); }
 }

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's widgets and panels (UIRect, UIWidget, UIBasicSprite, UISprite, UITexture, UILabel,
+// Stand-in for NGUI's widgets and panels (UIRect, UIWidget, UISprite, UITexture, UILabel,
 // UIPanel); NGUI itself is absent. Nothing is drawn: each widget keeps the state the game sets
 // (in serialized fields, as NGUI's, so Instantiate copies it).
 using UnityEngine;
@@ -26,28 +26,23 @@ public class UIWidget : UIRect
     public int depth { get { return mDepth; } set { mDepth = value; } }
 }
 
-/// <summary>A sprite-like widget that can be partly filled.</summary>
-public abstract class UIBasicSprite : UIWidget
+/// <summary>A sprite of an atlas, named by spriteName, that can be partly filled.</summary>
+public class UISprite : UIWidget
 {
     [SerializeField] private float mFillAmount = 1f;
+    [SerializeField] private string mSpriteName;
 
     public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
-}
-
-/// <summary>A sprite of an atlas, named by spriteName.</summary>
-public class UISprite : UIBasicSprite
-{
-    [SerializeField] private string mSpriteName;
 
     public string spriteName { get { return mSpriteName; } set { mSpriteName = value; } }
 }
 
 /// <summary>A widget showing a texture.</summary>
-public class UITexture : UIBasicSprite
+public class UITexture : UIWidget
 {
-    [SerializeField] private Texture mTexture;
+    [SerializeField] private Texture2D mTexture;
 
-    public Texture mainTexture { get { return mTexture; } set { mTexture = value; } }
+    public Texture2D mainTexture { get { return mTexture; } set { mTexture = value; } }
 }
 
 /// <summary>A text widget.</summary>

@@ -1,7 +1,6 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing): the store's answers come on the next frame.
 // Billing answers unpaid (OnPurchaseFailed) unless a test sets UnityPurchasing.TestPaid.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.Purchasing.Extension;
 
@@ -10,15 +9,12 @@ namespace UnityEngine.Purchasing
     public enum ProductType
     {
         Consumable,
-        NonConsumable,
-        Subscription,
+        Subscription = 2,
     }
 
     public enum FakeStoreUIMode
     {
-        Default,
         StandardUser,
-        DeveloperUser,
     }
 
     public enum InitializationFailureReason
@@ -33,17 +29,13 @@ namespace UnityEngine.Purchasing
         PurchasingUnavailable,
         ExistingPurchasePending,
         ProductUnavailable,
-        SignatureInvalid,
         UserCancelled,
         PaymentDeclined,
-        DuplicateTransaction,
-        Unknown,
     }
 
     public enum PurchaseProcessingResult
     {
         Complete,
-        Pending,
     }
 
     /// <summary>The game's side of the store: told when the store is ready and how each purchase ends.</summary>
@@ -77,18 +69,15 @@ namespace UnityEngine.Purchasing
 
     public class ProductDefinition
     {
-        public ProductDefinition(string id, string storeSpecificId, ProductType type)
+        public ProductDefinition(string id, string storeSpecificId)
         {
             this.id = id;
             this.storeSpecificId = storeSpecificId;
-            this.type = type;
         }
 
         public string id { get; private set; }
 
         public string storeSpecificId { get; private set; }
-
-        public ProductType type { get; private set; }
     }
 
     public class Product
@@ -138,16 +127,13 @@ namespace UnityEngine.Purchasing
     }
 
     /// <summary>Store-specific ids of a product: store name → id in that store.</summary>
-    public class IDs : IEnumerable<KeyValuePair<string, string>>
+    public class IDs
     {
         private readonly Dictionary<string, string> m_Dic = new Dictionary<string, string>();
 
-        public void Add(string id, params string[] stores)
+        public void Add(string id, string store)
         {
-            foreach (string store in stores)
-            {
-                m_Dic[store] = id;
-            }
+            m_Dic[store] = id;
         }
 
         internal string SpecificIDForStore(string store, string defaultValue)
@@ -155,10 +141,6 @@ namespace UnityEngine.Purchasing
             string id;
             return m_Dic.TryGetValue(store, out id) ? id : defaultValue;
         }
-
-        public IEnumerator<KeyValuePair<string, string>> GetEnumerator() { return m_Dic.GetEnumerator(); }
-
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
     /// <summary>The products the game offers, for UnityPurchasing.Initialize.</summary>
@@ -174,7 +156,7 @@ namespace UnityEngine.Purchasing
 
         internal List<ProductDefinition> productList { get { return m_Products; } }
 
-        public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest)
+        public static ConfigurationBuilder Instance(IPurchasingModule first)
         {
             return new ConfigurationBuilder(first);
         }
@@ -189,13 +171,13 @@ namespace UnityEngine.Purchasing
         {
             string specific = storeIDs == null ? id : storeIDs.SpecificIDForStore(m_Module.storeName, id);
             m_Products.RemoveAll(p => p.id == id);
-            m_Products.Add(new ProductDefinition(id, specific, type));
+            m_Products.Add(new ProductDefinition(id, specific));
             return this;
         }
     }
 
     /// <summary>Unity's standard store module: picks the platform's store.</summary>
-    public class StandardPurchasingModule : AbstractPurchasingModule
+    public class StandardPurchasingModule : IPurchasingModule
     {
         private static StandardPurchasingModule instance;
 
@@ -297,10 +279,6 @@ namespace UnityEngine.Purchasing
 namespace UnityEngine.Purchasing.Extension
 {
     public interface IPurchasingModule
-    {
-    }
-
-    public abstract class AbstractPurchasingModule : IPurchasingModule
     {
     }
 

@@ -28,17 +28,13 @@ namespace Spine
 
         public Animation Animation { get; internal set; }
 
-        public int TrackIndex { get; internal set; }
-
         public bool Loop { get; set; }
 
         /// <summary>Seconds this entry has played.</summary>
         public float TrackTime { get; set; }
-
-        public override string ToString() { return Animation == null ? "<none>" : Animation.Name; }
     }
 
-    /// <summary>Plays animations on tracks and tells when they start, complete and end.</summary>
+    /// <summary>Plays animations on tracks and tells when they complete and end.</summary>
     public class AnimationState
     {
         /// <summary>Length of every animation: the skeleton data holding the real lengths is absent.</summary>
@@ -46,7 +42,6 @@ namespace Spine
 
         public delegate void TrackEntryDelegate(TrackEntry trackEntry);
 
-        public event TrackEntryDelegate Start;
         public event TrackEntryDelegate End;
         public event TrackEntryDelegate Complete;
 
@@ -57,7 +52,6 @@ namespace Spine
         {
             TrackEntry entry = new TrackEntry();
             entry.Animation = new Animation(animationName, AnimationDuration);
-            entry.TrackIndex = trackIndex;
             entry.Loop = loop;
             entry.nextComplete = AnimationDuration;
 
@@ -70,10 +64,6 @@ namespace Spine
             if (old != null && End != null)
             {
                 End(old);
-            }
-            if (Start != null)
-            {
-                Start(entry);
             }
             return entry;
         }

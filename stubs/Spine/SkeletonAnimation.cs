@@ -6,7 +6,7 @@ using UnityEngine;
 namespace Spine.Unity
 {
     /// <summary>Skeleton data (atlas, json) of one character: art the project does not have.</summary>
-    public class SkeletonDataAsset : ScriptableObject
+    public class SkeletonDataAsset : Object
     {
         /// <summary>Drops the loaded skeleton data so it is read again.</summary>
         public void Clear() { }
@@ -53,48 +53,23 @@ namespace Spine.Unity
             }
         }
 
-        /// <summary>Whether the animation set through AnimationName loops.</summary>
-        public bool loop;
-
         public float timeScale = 1f;
 
-        [SerializeField] private string _animationName;
-
-        /// <summary>The animation on track 0 (set: plays it there with 'loop').</summary>
+        /// <summary>The animation on track 0.</summary>
         public string AnimationName
         {
             get
             {
                 if (!valid)
                 {
-                    return _animationName;
+                    return null;
                 }
                 TrackEntry entry = state.GetCurrent(0);
                 return entry == null ? null : entry.Animation.Name;
             }
-            set
-            {
-                if (_animationName == value)
-                {
-                    return;
-                }
-                _animationName = value;
-                if (!valid)
-                {
-                    return;
-                }
-                if (string.IsNullOrEmpty(value))
-                {
-                    state.ClearTrack(0);
-                }
-                else
-                {
-                    state.SetAnimation(0, value, loop);
-                }
-            }
         }
 
-        /// <summary>A new AnimationState (handlers of the old one are dropped), playing AnimationName if set.</summary>
+        /// <summary>A new AnimationState (handlers of the old one are dropped).</summary>
         public override void Initialize(bool overwrite)
         {
             if (valid && !overwrite)
@@ -103,10 +78,6 @@ namespace Spine.Unity
             }
             base.Initialize(overwrite);
             state = new AnimationState();
-            if (!string.IsNullOrEmpty(_animationName))
-            {
-                state.SetAnimation(0, _animationName, loop);
-            }
         }
 
         public virtual void Update()

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Behaviour, MonoBehaviour (messages found by reflection, Invoke, coroutines),
+// Stand-in for the Unity engine: MonoBehaviour (messages found by reflection, Invoke, coroutines),
 // the yield instructions, and the host side EngineHost that runs the frame loop in place of the player.
 using System;
 using System.Collections;
@@ -8,12 +8,13 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    /// <summary>A component that can be enabled and disabled.</summary>
-    public class Behaviour : Component
+    /// <summary>Base of the scripts; the engine calls their messages (Awake, OnEnable, Start, Update ...).</summary>
+    public class MonoBehaviour : Component
     {
         [SerializeField] bool m_Enabled = true;
+        internal bool awoken, live, started;
 
-        /// <summary>On a MonoBehaviour, changing it calls OnEnable/OnDisable (when its object is active).</summary>
+        /// <summary>Changing it calls OnEnable/OnDisable (when its object is active).</summary>
         public bool enabled
         {
             get { return m_Enabled; }
@@ -21,15 +22,9 @@ namespace UnityEngine
             {
                 if (m_Enabled == value) return;
                 m_Enabled = value;
-                if (this is MonoBehaviour mb) mb.RefreshEnabled();
+                RefreshEnabled();
             }
         }
-    }
-
-    /// <summary>Base of the scripts; the engine calls their messages (Awake, OnEnable, Start, Update ...).</summary>
-    public class MonoBehaviour : Behaviour
-    {
-        internal bool awoken, live, started;
 
         /// <summary>Calls OnEnable or OnDisable when the "awake, enabled and active" state changes.</summary>
         internal void RefreshEnabled()
@@ -40,17 +35,9 @@ namespace UnityEngine
             EngineHost.Send(this, should ? "OnEnable" : "OnDisable");
         }
 
-        public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time, -1f); }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
-
-        public void CancelInvoke() { EngineHost.CancelInvokes(this, null); }
+        public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time); }
 
         public void CancelInvoke(string methodName) { EngineHost.CancelInvokes(this, methodName); }
-
-        public bool IsInvoking() { return EngineHost.invokes.Any(i => i.owner == this && !i.cancelled); }
-
-        public bool IsInvoking(string methodName) { return EngineHost.invokes.Any(i => i.owner == this && !i.cancelled && i.method == methodName); }
 
         /// <summary>Runs the routine up to its first yield now, then each frame as its yields allow.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -63,17 +50,6 @@ namespace UnityEngine
             return EngineHost.StartRoutine(this, routine);
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var c in EngineHost.coroutines)
-                if (c.owner == this && c.routine == routine) c.done = true;
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine.owner == this) routine.done = true;
-        }
-
         public void StopAllCoroutines()
         {
             foreach (var c in EngineHost.coroutines)
@@ -81,11 +57,8 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Base of the values a coroutine may yield.</summary>
-    public class YieldInstruction { }
-
     /// <summary>Waits the given seconds of game time.</summary>
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal float seconds;
 
@@ -93,19 +66,18 @@ namespace UnityEngine
     }
 
     /// <summary>Something that finishes later; a coroutine yielding it resumes when isDone.</summary>
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         public bool isDone { get; internal set; }
     }
 
-    /// <summary>A running coroutine; yielding it waits for its end.</summary>
-    public sealed class Coroutine : YieldInstruction
+    /// <summary>A running coroutine (it may yield WaitForSeconds, an AsyncOperation, or anything else for one frame).</summary>
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
         internal bool done;
-        object wait;
-        Coroutine waiter;
+        AsyncOperation wait;
         int resumeFrame;
         double resumeAt;
 
@@ -113,39 +85,24 @@ namespace UnityEngine
 
         internal bool Ready()
         {
-            if (wait is Coroutine c) return c.done;
-            if (wait is AsyncOperation op) return op.isDone;
+            if (wait != null) return wait.isDone;
             return EngineHost.frameCount >= resumeFrame && EngineHost.time >= resumeAt - 1e-6;
         }
 
         internal void Step()
         {
-            while (!done)
+            bool more;
+            try { more = routine.MoveNext(); }
+            catch (Exception e) { Debug.LogException(e); more = false; }
+            if (!more)
             {
-                bool more;
-                try { more = routine.MoveNext(); }
-                catch (Exception e) { Debug.LogException(e); more = false; }
-                if (!more)
-                {
-                    done = true;
-                    if (waiter != null && !waiter.done) waiter.Step();
-                    return;
-                }
-                object y = routine.Current;
-                wait = null;
-                resumeFrame = EngineHost.frameCount + 1;
-                resumeAt = 0;
-                if (y is IEnumerator nested) y = EngineHost.StartRoutine(owner, nested);
-                if (y is Coroutine c)
-                {
-                    wait = c;
-                    if (c.done) continue;
-                    c.waiter = this;
-                }
-                else if (y is AsyncOperation) wait = y;
-                else if (y is WaitForSeconds w) resumeAt = EngineHost.time + w.seconds;
+                done = true;
                 return;
             }
+            object y = routine.Current;
+            wait = y as AsyncOperation;
+            resumeFrame = EngineHost.frameCount + 1;
+            resumeAt = y is WaitForSeconds w ? EngineHost.time + w.seconds : 0;
         }
     }
 
@@ -169,7 +126,6 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public string method;
             public double due;
-            public float repeat;
             public bool cancelled;
         }
 
@@ -206,7 +162,6 @@ namespace UnityEngine
             foreach (var mb in all) if (mb.started && Runs(mb)) Send(mb, "Update");
             RunInvokes();
             RunCoroutines();
-            foreach (var mb in all) if (mb.started && Runs(mb)) Send(mb, "LateUpdate");
             RunDestroys();
             keysDown.Clear();
         }
@@ -335,9 +290,9 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.done);
         }
 
-        internal static void AddInvoke(MonoBehaviour mb, string method, float delay, float repeat)
+        internal static void AddInvoke(MonoBehaviour mb, string method, float delay)
         {
-            invokes.Add(new InvokeEntry { owner = mb, method = method, due = time + delay, repeat = repeat });
+            invokes.Add(new InvokeEntry { owner = mb, method = method, due = time + delay });
         }
 
         internal static void CancelInvokes(MonoBehaviour mb, string method)
@@ -351,9 +306,8 @@ namespace UnityEngine
             foreach (var i in invokes.ToArray())
             {
                 if (i.cancelled || i.due > time + 1e-6) continue;
-                if (i.owner.destroyed) { i.cancelled = true; continue; }
-                if (i.repeat >= 0) i.due += Math.Max(i.repeat, DeltaTime);
-                else i.cancelled = true;
+                i.cancelled = true;
+                if (i.owner.destroyed) continue;
                 if (!Send(i.owner, i.method))
                     Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
             }

@@ -29,8 +29,6 @@ namespace UnityEngine
 
         public static bool operator !=(Object x, Object y) { return !(x == y); }
 
-        public static implicit operator bool(Object exists) { return exists != null; }
-
         public override bool Equals(object other)
         {
             if (other != null && !(other is Object)) return false;
@@ -88,7 +86,6 @@ namespace UnityEngine
             go.placeholder = src.placeholder;
             go.transform.localPosition = src.transform.localPosition;
             go.transform.localScale = src.transform.localScale;
-            go.transform.forward = src.transform.forward;
             map[src] = go;
             map[src.transform] = go.transform;
             foreach (var c in src.components)
@@ -156,8 +153,6 @@ namespace UnityEngine
         internal bool m_ActiveSelf = true;
         /// <summary>Stand-in for a prefab the project does not have (see EngineHost.CreatePlaceholder).</summary>
         internal bool placeholder;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name) : this(name, true) { }
 
@@ -286,8 +281,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-
         public T GetComponentInChildren<T>(bool includeInactive)
         {
             var found = new List<T>();
@@ -299,8 +292,6 @@ namespace UnityEngine
             }
             return found.Count > 0 ? found[0] : default(T);
         }
-
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
@@ -325,11 +316,7 @@ namespace UnityEngine
             return false;
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         /// <summary>Calls the method (no parameter or one) on every component of this object that has it.</summary>
         public void SendMessage(string methodName, object value, SendMessageOptions options)
@@ -372,25 +359,11 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 
-        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-
-        public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
-
-        public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
-
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-
-        public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
     }
 
-    /// <summary>Position, scale and place in the hierarchy (no rotation beyond the facing LookAt sets).</summary>
-    public class Transform : Component, IEnumerable
+    /// <summary>Position, scale and place in the hierarchy (no rotation: nothing reads it).</summary>
+    public class Transform : Component
     {
         internal Transform parentTf;
         internal readonly List<Transform> children = new List<Transform>();
@@ -400,9 +373,6 @@ namespace UnityEngine
         public Vector3 localPosition { get; set; }
 
         public Vector3 localScale { get; set; } = Vector3.one;
-
-        /// <summary>The direction the object faces (set by LookAt).</summary>
-        public Vector3 forward { get; set; } = new Vector3(0, 0, 1);
 
         public Vector3 lossyScale
         {
@@ -420,11 +390,7 @@ namespace UnityEngine
             return new Vector3(s.x != 0 ? v.x / s.x : v.x, s.y != 0 ? v.y / s.y : v.y, s.z != 0 ? v.z / s.z : v.z);
         }
 
-        public Transform parent
-        {
-            get { return parentTf; }
-            set { SetParent(value); }
-        }
+        public Transform parent { get { return parentTf; } }
 
         public void SetParent(Transform p) { SetParent(p, true); }
 
@@ -450,14 +416,6 @@ namespace UnityEngine
 
         public Transform GetChild(int index) { return children[index]; }
 
-        public int GetSiblingIndex() { return parentTf == null ? EngineHost.roots.IndexOf(go) : parentTf.children.IndexOf(this); }
-
-        public void SetAsLastSibling()
-        {
-            if (parentTf == null) { EngineHost.roots.Remove(go); EngineHost.roots.Add(go); }
-            else { parentTf.children.Remove(this); parentTf.children.Add(this); }
-        }
-
         /// <summary>The child at a path ("a/b"), inactive ones included; inside a placeholder a missing child is created.</summary>
         public Transform Find(string n)
         {
@@ -480,12 +438,7 @@ namespace UnityEngine
             return t;
         }
 
-        public void LookAt(Vector3 worldPosition)
-        {
-            Vector3 d = worldPosition - position;
-            if (d.magnitude > 0) forward = d.normalized;
-        }
-
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
+        /// <summary>Would turn the object to face the point; rotation is not kept (nothing reads it).</summary>
+        public void LookAt(Vector3 worldPosition) { }
     }
 }

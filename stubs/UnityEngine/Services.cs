@@ -55,14 +55,6 @@ namespace UnityEngine
             Save();
         }
 
-        public static bool HasKey(string key) { return Data.ints.ContainsKey(key) || Data.strings.ContainsKey(key); }
-
-        public static void DeleteKey(string key)
-        {
-            DeleteKeyOnly(key);
-            Save();
-        }
-
         static void DeleteKeyOnly(string key)
         {
             Data.ints.Remove(key);
@@ -86,14 +78,9 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The Resources folder beside the game's assemblies.</summary>
-        public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
-
         public static string productName { get { return "Game"; } }
 
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-
-        public static bool isPlaying { get { return true; } }
 
         /// <summary>From the current UI culture (an invariant culture counts as English).</summary>
         public static SystemLanguage systemLanguage
@@ -119,13 +106,9 @@ namespace UnityEngine
     /// <summary>Text data loaded from Resources.</summary>
     public class TextAsset : Object
     {
-        public TextAsset() : this("") { }
-
         public TextAsset(string text) { this.text = text; }
 
         public string text { get; }
-
-        public override string ToString() { return text; }
     }
 
     /// <summary>Assets by path: TextAssets are the files under Resources/ beside the assembly; prefabs and art
@@ -195,8 +178,6 @@ namespace UnityEngine
             TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { FieldsOnly } },
         };
 
-        static readonly JsonSerializerOptions pretty = new JsonSerializerOptions(options) { WriteIndented = true };
-
         static void FieldsOnly(JsonTypeInfo info)
         {
             if (info.Kind != JsonTypeInfoKind.Object) return;
@@ -206,21 +187,12 @@ namespace UnityEngine
         }
 
         public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, options); }
-
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-
-        public static string ToJson(object obj, bool prettyPrint)
-        {
-            return obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? pretty : options);
-        }
     }
 
     /// <summary>The console: every level goes to standard error, prefixed with the level.</summary>
     public static class Debug
     {
         public static void Log(object message) { Write("Log", message); }
-
-        public static void LogWarning(object message) { Write("Warning", message); }
 
         public static void LogError(object message) { Write("Error", message); }
 
@@ -240,8 +212,6 @@ namespace UnityEngine
         public static float fixedDeltaTime { get { return EngineHost.DeltaTime; } }
 
         public static float time { get { return (float)EngineHost.time; } }
-
-        public static int frameCount { get { return EngineHost.frameCount; } }
     }
 
     /// <summary>Keys the host presses (EngineHost.PressKey) are down for one frame.</summary>
