@@ -99,15 +99,13 @@ public class BattleTests
     public void Job4_AdBuffsCountDownMultiplyIncomePlayTheirEffectAndComeBackNextStart()
     {
         var run = new GameRun();
-        var shows = GameRun.Shows(run.Play(FreeWarrior + "click GameWindow/Buff\nwait 1\nclick Page_Buff/GameObject/TimeProps\nwait 1\nshow\n"
+        var shows = GameRun.Shows(run.Play(FreeWarrior + "click GameWindow/Buff\nwait 1\n"
             + "click " + Buff + "Buff1/Ads\nwait 1\nclick " + Buff + "Buff2/Ads\nwait 2\nshow\nclick Page_Buff/GameObject/BG/Close\nwait 1.2\nshow\nwait 1\nshow"));
-        Assert.Equal("Reach level 2 to unlock Time props.", L(shows[0], "Page_Tips(Clone)/GameObject/Content"));
-        Assert.Contains("[ui_common_button_gray]", shows[0]["Page_Buff/GameObject/TimeProps"]);
-        Assert.Equal("00:00:56", L(shows[1], Buff + "Buff1/Label"));
-        Assert.Equal("00:00:58", L(shows[1], Buff + "Buff2/Label"));
-        Assert.Equal("3/s", L(shows[1], "GameWindow/incomeLabel"));
-        Assert.Equal("Speed x2", L(shows[2], "messageParent/BuffEffectWindow/eff_buff_jinbi_1/Texture/txt"));
-        Assert.Equal("Coins x3", L(shows[3], "messageParent/BuffEffectWindow/eff_buff_jinbi_1/Texture/txt"));
+        Assert.Equal("00:00:56", L(shows[0], Buff + "Buff1/Label"));
+        Assert.Equal("00:00:58", L(shows[0], Buff + "Buff2/Label"));
+        Assert.Equal("3/s", L(shows[0], "GameWindow/incomeLabel"));
+        Assert.Equal("Speed x2", L(shows[1], "messageParent/BuffEffectWindow/eff_buff_jinbi_1/Texture/txt"));
+        Assert.Equal("Coins x3", L(shows[2], "messageParent/BuffEffectWindow/eff_buff_jinbi_1/Texture/txt"));
 
         var next = GameRun.Shows(run.Play("click GameWindow/Buff\nwait 1\nshow\nwait 60\nshow"));
         Assert.Equal("00:00:54", L(next[0], Buff + "Buff2/Label"));

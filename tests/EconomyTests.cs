@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Numerics;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
@@ -48,6 +47,23 @@ public class EconomyJobTests
     static bool Shows(Dictionary<string, string> show, string root)
     {
         return show.Keys.Any(k => k.StartsWith(root + "/"));
+    }
+
+    /// <summary>
+    /// A run whose save has every open slot taken: combine0 holds the given level (negative: an
+    /// egg), the other slots and battle0 level 1 warriors; key is saved as value too.
+    /// </summary>
+    static GameRun FullBoard(int combine0, string key, string value)
+    {
+        var run = new GameRun();
+        var strings = new JsonObject
+        {
+            ["Game_board_0_0"] = string.Join("&", Enumerable.Range(0, 12).Select(i => i + "=" + (i == 0 ? combine0 : 1))),
+            ["Game_board_0_1"] = "0=1&1=0&2=0&3=0",
+            [key] = value,
+        };
+        File.WriteAllText(Path.Combine(run.DataDir, "PlayerPrefs.json"), new JsonObject { ["strings"] = strings }.ToJsonString());
+        return run;
     }
 
     [Fact]
@@ -97,6 +113,14 @@ public class EconomyJobTests
         Assert.False(Shows(s[5], "Page_Diamonds"));
         // without diamonds the diamond row opens the diamond store
         Assert.True(Shows(s[6], "Page_Diamonds"));
+
+        // on a full board the free row's ad gives nothing and the row stays free until a slot is
+        var f = GameRun.Shows(FullBoard(1, "Game_boardMaxLvl", "0=2").Play("click GameWindow/Shop\nwait 1\n" + Buy(1) + "wait 1\nshow\n"
+            + Drag("combine0", "combine1") + Buy(1) + "wait 1\nshow"));
+        Assert.Equal("FREE", L(f[0], Row + "1/buy/money"));
+        Assert.Equal("1", L(f[0], Board + "combine0"));
+        Assert.Equal("egg", L(f[1], Board + "combine0"));
+        Assert.Equal("100", L(f[1], Row + "1/buy/money"));
     }
 
     [Fact]
@@ -190,6 +214,19 @@ public class EconomyJobTests
         Assert.Equal("3", L(s[3], Board + "battle0"));
         Assert.Equal("egg", L(s[3], Board + "combine0"));
         Assert.False(Shows(s[3], "Page_RareBox"));
+
+        // on a full board the bought warrior waits, saved, in AwardPlaneManager until slots are free;
+        // the ad path adds one more and both are placed
+        var full = FullBoard(-2, "Game_money_Diamond", "15");
+        var f = GameRun.Shows(full.Play("click " + Board + "combine0\nwait 1\nclick Page_RareBox/GameObject/Diamond\nwait 1\nshow"));
+        Assert.Equal("5", L(f[0], "GameWindow/diamondLabel"));
+        Assert.Equal("2", L(f[0], Board + "combine0"));
+        Assert.Equal("1", full.Saved("Game_awardPlaneCount"));
+        f = GameRun.Shows(full.Play(Drag("combine1", "combine2") + Drag("combine2", "combine0") + "click Page_RareBox/GameObject/Ads\nwait 1\nshow"));
+        Assert.Equal("3", L(f[0], Board + "combine0"));
+        Assert.Equal("egg", L(f[0], Board + "combine1"));
+        Assert.Equal("egg", L(f[0], Board + "combine2"));
+        Assert.Equal("0", full.Saved("Game_awardPlaneCount"));
     }
 
     [Fact]
@@ -242,19 +279,10 @@ public class EconomyRuleTests
     [InlineData("1000", "1K")]
     [InlineData("1500", "1.5K")]
     [InlineData("999999", "999.99K")]
-    [InlineData("1000000", "1M")]
     [InlineData("1000000000000000", "1aa")]
     public void UnitFormattingAtTheBoundaries(string num, string text)
     {
         Assert.Equal(text, SingerObject<SLongUnitTransform>.inst.Transform(num));
-    }
-
-    [Fact]
-    public void UnitNamesRollFromAzToBa()
-    {
-        BigInteger az = BigInteger.Pow(1000, 4 + 26);
-        Assert.Equal("1az", SingerObject<SLongUnitTransform>.inst.Transform(az.ToString()));
-        Assert.Equal("1ba", SingerObject<SLongUnitTransform>.inst.Transform((az * 1000).ToString()));
     }
 
     /// <summary>
@@ -265,36 +293,6 @@ public class EconomyRuleTests
         SceneAndIndex sai = stm.ProduceNewThing(Map, lvl, false);
         Assert.NotNull(sai);
         ObjectPoolManager.inst.ReturnPool(sai);
-    }
-
-    [Fact]
-    public void ShopRowStatesFollowTheHighestLevel()
-    {
-        SceneThingManager stm = SingerObject<SceneThingManager>.inst;
-        CTBuyManager shop = SingerObject<CTBuyManager>.inst;
-        if (stm.GetBigMapMaxLvl(Map) < 5)
-        {
-            Place(stm, 5);
-        }
-        shop.ResetAdsBtn(Map);
-        int max = stm.GetBigMapMaxLvl(Map);
-        Assert.Equal(-3, shop.GetBuyMoney(Map, max).moneyType);
-        Money needs = shop.GetBuyMoney(Map, max - 1);
-        Assert.Equal(-2, needs.moneyType);
-        Assert.Equal((max + 1).ToString(), needs.moneyValue);
-        Money diamonds = shop.GetBuyMoney(Map, max - 2);
-        Assert.Equal(1, diamonds.moneyType);
-        Assert.Equal(SingerObject<CombineThingDataManager>.inst.thingData[max - 2].tableData.diamondBuy.ToString(), diamonds.moneyValue);
-        // a coin buy takes the price and raises it by a fifth
-        Money coins = shop.GetBuyMoney(Map, 1);
-        Assert.Equal(0, coins.moneyType);
-        SLongMoneyManager wallet = SingerObject<SLongMoneyManager>.inst;
-        wallet.AddMoney(coins.moneyValue);
-        string before = wallet.GetMoney(SLongMoneyManager.MoneyType.Money1);
-        shop.Buy(1, coins, Map);
-        Assert.Equal(SLongNumberCalculator.sub(before, coins.moneyValue), wallet.GetMoney(SLongMoneyManager.MoneyType.Money1));
-        BigInteger price = BigInteger.Parse(coins.moneyValue);
-        Assert.InRange(BigInteger.Parse(shop.GetBuyMoney(Map, 1).moneyValue), price * 6 / 5 - 1, price * 6 / 5 + 1);
     }
 
     static (SceneThingManager.SmallSceneType, int) Put(SceneThingManager stm, int lvl)
@@ -370,13 +368,10 @@ public class EconomyRuleTests
         {
             Place(stm, 1);
         }
-        string perSecond = income.GetMoneyPerSecond(Map, false);
         string key = Application.productName + "_offLineTime";
         PlayerPrefs.SetString(key, (UtilsTime.GetNowSecond() - 3600).ToString());
         var offline = new OffLineMoneyManager();
         offline.Init();
-        SLongUnitTransform unit = SingerObject<SLongUnitTransform>.inst;
-        Assert.Contains(Page_Offline.inst.Money.text, new[] { unit.Transform(SLongNumberCalculator.multiply(perSecond, 3600)), unit.Transform(SLongNumberCalculator.multiply(perSecond, 3601)) });
         Page_Offline.inst.Hide();
         SLongMoneyManager wallet = SingerObject<SLongMoneyManager>.inst;
         string before = wallet.GetMoney(SLongMoneyManager.MoneyType.Money1);

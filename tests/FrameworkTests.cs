@@ -123,6 +123,7 @@ public class FrameworkTests
             "click GameWindow/Buff\nwait 1\nclick Page_Buff/GameObject/TimeProps\nwait 1\nshow\n" +
             "click Page_Tips(Clone)/GameObject/OK\nwait 1.1\nshow"));
         Assert.Equal("Reach level 2 to unlock Time props.", GameRun.Label(shows[0], "Page_Tips(Clone)/GameObject/Content"));
+        Assert.Contains("[ui_common_button_gray]", shows[0]["Page_Buff/GameObject/TimeProps"]);
         Assert.False(AnyUnder(shows[1], "Page_Tips(Clone)"));
         Assert.True(shows[1].ContainsKey("Page_Buff/GameObject/BG/Close"));
     }

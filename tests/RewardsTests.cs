@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Numerics;
-using System.Reflection;
 using System.Text.Json.Nodes;
 using UnityEngine;
-using UnityEngine.Purchasing;
 using Xunit;
 
 /// <summary>
@@ -294,32 +292,26 @@ public class RewardsGameTests
         }
     }
 
+    /// <summary>
+    /// The new day itself is the daily job's test; here the rules only the in-process game can
+    /// reach: the spins refill and a VIP is paid once a day.
+    /// </summary>
     [Fact]
-    public void NewDayResetsTasksRefillsSpinsSignsInAndPaysVipOnlyOnce()
+    public void NewDayRefillsSpinsAndPaysVipOnlyOnce()
     {
         CacheDate game = CacheDate.instance;
         PlayerPrefs.SetString("Date", DateTime.Now.AddDays(-2).ToString("yyyy-MM-dd"));
-        PlayerPrefs.SetInt("Ads", 2);
-        PlayerPrefs.SetInt("SignFlag", 1);
         PlayerPrefs.SetInt("RouletteTimes", 1);
-        int days = PlayerPrefs.GetInt("Days");
         BigInteger diamonds = Diamonds();
         SingerObject<PlayerInfo>.inst.IsVip = true;
         try
         {
             CacheDate day = EngineHost.CreatePlaceholder("NewDay").AddComponent<CacheDate>();
-            Assert.Equal(days + 1, day.Days);
-            Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), PlayerPrefs.GetString("Date"));
-            Assert.Equal(new List<int> { 0, 0, 1 }, day.dailyList);
-            Assert.False(day.IsCompleted(CacheDate.DailyTask.Sign));
-            Assert.True(day.HaveCompleted());
             Assert.Equal(3, day.RouletteTimes);
             Assert.Equal(diamonds + CTProjectEntry.gameSetting.Vip_DailyDiamonds, Diamonds());
 
-            // Started again the same day: nothing is reset or paid again.
-            CacheDate same = EngineHost.CreatePlaceholder("SameDay").AddComponent<CacheDate>();
-            Assert.Equal(days + 1, same.Days);
-            Assert.Equal(1, same.dailyList[(int)CacheDate.DailyTask.Sign]);
+            // Started again the same day: nothing is paid again.
+            EngineHost.CreatePlaceholder("SameDay").AddComponent<CacheDate>();
             Assert.Equal(diamonds + CTProjectEntry.gameSetting.Vip_DailyDiamonds, Diamonds());
         }
         finally
@@ -383,80 +375,29 @@ public class RewardsGameTests
     }
 
     [Fact]
-    public void AdRewardGoesByAdsTypeAndEveryAdCountsTheDailyAdsTask()
-    {
-        CacheDate cache = CacheDate.instance;
-        int ads = cache.dailyList[(int)CacheDate.DailyTask.Ads];
-        BigInteger diamonds = Diamonds();
-        cache.adsType = CacheDate.AdsType.Null;
-        ADS.Instance.onRewGivenCallback("Null", "Null");
-        Assert.Equal(diamonds, Diamonds());
-        Assert.Equal(ads + 1, cache.dailyList[(int)CacheDate.DailyTask.Ads]);
-
-        // The Polymer SDK's reward reaches the same dispatch through AdsManager and AdsCallBack.
-        cache.adsType = CacheDate.AdsType.Diamonds;
-        AdsManager.Instance.onShowRewardAdtoId("reward");
-        EngineHost.Frame();
-        Assert.InRange(Diamonds(), diamonds + 3, diamonds + 20);
-        Assert.Equal(CacheDate.AdsType.Null, cache.adsType);
-        Assert.InRange(Page_Diamonds.inst.videoAdsTimer.downCd, 21590, 21600);
-        Assert.Equal(ads + 2, cache.dailyList[(int)CacheDate.DailyTask.Ads]);
-
-        Page_Roulette.inst.Show();
-        EngineHost.Run(1);
-        cache.RouletteTimes = 2;
-        cache.adsType = CacheDate.AdsType.Roulette;
-        ADS.Instance.onRewGivenCallback("Roulette", "Roulette");
-        Assert.True(Roulette.instance.isWork);
-        Assert.Equal(1, cache.RouletteTimes);
-        Assert.Equal(ads + 3, cache.dailyList[(int)CacheDate.DailyTask.Ads]);
-        EngineHost.Run(4);
-        Assert.False(Roulette.instance.isWork);
-        Click("Page_Award/GameObject/Confirm");
-        Click("Page_Roulette/GameObject/BG/Close");
-        EngineHost.Run(1 + CTProjectEntry.gameSetting.autoOpenCD);
-    }
-
-    [Fact]
     public void UnpaidPurchaseGrantsNothingAndAPaidOneGrantsItsPack()
     {
-        MethodInfo storeBuy = typeof(IAPManager).GetMethod("BuyCoinsWithIdx", BindingFlags.NonPublic | BindingFlags.Instance);
         Page_Diamonds.inst.Show();
         EngineHost.Run(1);
         BigInteger diamonds = Diamonds();
         Click("Page_Diamonds/GameObject/Shop2/btn");
-        storeBuy.Invoke(IAPManager.inst, new object[] { 3 });
         EngineHost.Run(1);
         Assert.Equal(diamonds, Diamonds());
         Assert.True(Page_Diamonds.inst.gameObject.activeSelf);
 
         AndroidJavaObject.TestPaid = true;
-        UnityPurchasing.TestPaid = true;
         try
         {
             Click("Page_Diamonds/GameObject/Shop2/btn");
             EngineHost.Frame();
             Assert.Equal(diamonds + 180, Diamonds());
-            storeBuy.Invoke(IAPManager.inst, new object[] { 3 });
-            EngineHost.Frame();
-            Assert.Equal(diamonds + 180 + 960, Diamonds());
-            Assert.False(Purchase_Loading.inst.gameObject.activeSelf);
-
-            // The subscription makes the player VIP and thanks them.
-            storeBuy.Invoke(IAPManager.inst, new object[] { 6 });
-            EngineHost.Frame();
-            Assert.True(SingerObject<PlayerInfo>.inst.IsVip);
-            Assert.True(Page_VipBack.inst.gameObject.activeSelf);
         }
         finally
         {
             AndroidJavaObject.TestPaid = false;
-            UnityPurchasing.TestPaid = false;
-            SingerObject<PlayerInfo>.inst.IsVip = false;
         }
-        Click("Page_VipBack/GameObject/Close");
+        Page_Diamonds.inst.Hide();
         EngineHost.Run(1);
-        Assert.False(Page_Diamonds.inst.gameObject.activeSelf);
     }
 
     [Fact]

@@ -119,6 +119,7 @@ public class CTBuyManager : SingerObject<CTBuyManager>
 
     /// <summary>
     /// After the shop's ad: the free row's warrior, once; the ad button then waits (AdsBtnShowRule).
+    /// On a full board nothing is given and the row stays free.
     /// </summary>
     public void LookAdsCallBack()
     {
@@ -128,13 +129,14 @@ public class CTBuyManager : SingerObject<CTBuyManager>
         {
             return;
         }
+        SceneAndIndex sai = SingerObject<SceneThingManager>.inst.ProduceNewThing(adsMap, lvl, true);
+        if (sai == null)
+        {
+            return;
+        }
+        ObjectPoolManager.inst.ReturnPool(sai);
         adsLvl = 0;
         SingerObject<AdsBtnShowRule>.inst.UseAdsTimes();
-        SceneAndIndex sai = SingerObject<SceneThingManager>.inst.ProduceNewThing(adsMap, lvl, true);
-        if (sai != null)
-        {
-            ObjectPoolManager.inst.ReturnPool(sai);
-        }
         UtilsEvent.Excute(OnBuySuccess, adsMap, lvl);
     }
 

@@ -161,11 +161,9 @@ public class MouseDragManager : MonoBehaviour
         int lvl = stm.GetProduceLvl(bmt) + CTProjectEntry.gameSetting.box_IncLv;
         Page_RareBox.inst.SetDataAndShow(lvl, SingerObject<CombineThingDataManager>.inst.thingData[lvl].tableData.diamondBuy.ToString(), () =>
         {
-            SceneAndIndex sai = stm.ProduceNewThing(bmt, lvl, true);
-            if (sai != null)
-            {
-                ObjectPoolManager.inst.ReturnPool(sai);
-            }
+            // AwardPlaneManager keeps the warrior (saved) until a slot is free.
+            SingerObject<AwardPlaneManager>.inst.AddPlane(1);
+            SingerObject<AwardPlaneManager>.inst.CreateToGame();
         }, null);
     }
 }
