@@ -1,5 +1,5 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing): the store's answers come on the next frame.
-// Billing answers unpaid (OnPurchaseFailed) unless a test sets UnityPurchasing.TestPaid.
+// Billing always answers unpaid (OnPurchaseFailed).
 using System;
 using System.Collections.Generic;
 using UnityEngine.Purchasing.Extension;
@@ -118,11 +118,6 @@ namespace UnityEngine.Purchasing
 
     public class PurchaseEventArgs
     {
-        internal PurchaseEventArgs(Product purchasedProduct)
-        {
-            this.purchasedProduct = purchasedProduct;
-        }
-
         public Product purchasedProduct { get; private set; }
     }
 
@@ -206,9 +201,6 @@ namespace UnityEngine.Purchasing
     /// <summary>Entry to Unity IAP.</summary>
     public static class UnityPurchasing
     {
-        /// <summary>Test hook (only tests set it): when true, purchases succeed; otherwise they fail unpaid.</summary>
-        public static bool TestPaid = false;
-
         /// <summary>
         /// On the next frame tells the listener OnInitialized with the builder's products, all available
         /// (OnInitializeFailed(NoProductsAvailable) when there are none).
@@ -245,20 +237,13 @@ namespace UnityEngine.Purchasing
 
             public ProductCollection products { get; private set; }
 
-            /// <summary>On the next frame: ProcessPurchase when paid (TestPaid), else OnPurchaseFailed(UserCancelled).</summary>
+            /// <summary>On the next frame: OnPurchaseFailed(UserCancelled), unpaid.</summary>
             public void InitiatePurchase(Product product)
             {
                 Debug.Log("IAP: purchase " + product.definition.storeSpecificId);
                 EngineHost.NextFrame(() =>
                 {
-                    if (TestPaid)
-                    {
-                        m_Listener.ProcessPurchase(new PurchaseEventArgs(product));
-                    }
-                    else
-                    {
-                        m_Listener.OnPurchaseFailed(product, PurchaseFailureReason.UserCancelled);
-                    }
+                    m_Listener.OnPurchaseFailed(product, PurchaseFailureReason.UserCancelled);
                 });
             }
 
