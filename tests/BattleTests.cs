@@ -281,6 +281,12 @@ public class BattleRuleTests
         battle.ClickAttack("30");
         Assert.Equal("0", battle.enemy.Hp);
         Assert.True(battle.IsEnd);
+
+        // A battle given no timer bar ends the same.
+        Battle bare = new Battle();
+        bare.StartBattle(0, 0, 1, false, BattleManager.BattleType.Normal);
+        bare.ClickAttack("30");
+        Assert.True(bare.IsEnd);
     }
 
     [Fact]
@@ -398,6 +404,26 @@ public class BattleRuleTests
         SkillManager again = new SkillManager();
         again.Init(7);
         Assert.Equal(skill.maxLvl, again.GetSkillLevel(SkillManager.SkillType.Attack));
+    }
+
+    /// <summary>
+    /// Task rewards that are not money are items: each type lists only its own ids, and every gain
+    /// is reported, the first one too.
+    /// </summary>
+    [Fact]
+    public void ItemTypesListOnlyTheirIdsAndEveryGainIsReported()
+    {
+        ItemManager items = new ItemManager();
+        items.ReloadTable();
+        Assert.Equal(new[] { 1 }, items.GetItemIdsByType(ItemManager.ItemType.Normal));
+        Assert.Empty(items.GetItemIdsByType(ItemManager.ItemType.Skin));
+        Assert.Empty(items.GetItemIdsByType(ItemManager.ItemType.Money));
+        var gains = new List<(int, int)>();
+        items.OnItemCountChange = (id, count) => gains.Add((id, count));
+        items.AddItem(1, 2);
+        items.AddItem(1, 3);
+        Assert.Equal(new[] { (1, 2), (1, 3) }, gains);
+        Assert.Equal(5, items.GetItemCount(1));
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 using Xunit;
@@ -230,6 +231,45 @@ public class FrameworkTests
         game.Continue();
         EngineHost.Run(0.7f);
         Assert.Equal(1, ends);
+        UnityEngine.Object.Destroy(go);
+    }
+
+    /// <summary>
+    /// A looping path of one waypoint stays on it, a lap each fixed update.
+    /// </summary>
+    [Fact]
+    public void PathMoveLoopsOverASingleWaypoint()
+    {
+        var go = new GameObject("pathMoveTest");
+        go.SetActive(false);
+        PathMove move = go.AddComponent<PathMove>();
+        move.paths = new List<Vector3> { new Vector3(1, 2, 0) };
+        move.moveType = PathMove.MoveType.Loop;
+        move.isPlayAwake = true;
+        int laps = 0;
+        move.OnMoveEnd = () => laps++;
+        go.SetActive(true);
+        typeof(GameElement).GetMethod("FixedUpdate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(move, null);
+        Assert.Equal(1, laps);
+        Assert.Equal(new Vector3(1, 2, 0), go.transform.localPosition);
+        UnityEngine.Object.Destroy(go);
+    }
+
+    /// <summary>
+    /// The engine gives the public list of tweens as an empty list: the children's tweens play.
+    /// </summary>
+    [Fact]
+    public void TweenEffectPlaysItsChildrensTweens()
+    {
+        var go = new GameObject("tweenEffectTest");
+        go.SetActive(false);
+        var child = new GameObject("child");
+        child.transform.SetParent(go.transform);
+        TweenScale scale = child.AddComponent<TweenScale>();
+        scale.from = Vector3.zero;
+        go.AddComponent<TweenEffectComponent>().tws = new List<UITweener>();
+        go.SetActive(true);
+        Assert.Equal(Vector3.zero, child.transform.localScale);
         UnityEngine.Object.Destroy(go);
     }
 

@@ -109,7 +109,8 @@ public class RewardsTests
     [Fact]
     public void DiamondPackUnpaidGrantsNothingFreePackPaysThenWaitsForItsTimer()
     {
-        var shows = GameRun.Shows(new GameRun().Play(
+        var run = new GameRun();
+        var shows = GameRun.Shows(run.Play(
             "click GameWindow/Diamonds\nwait 1\nclick Page_Diamonds/GameObject/Shop1/btn\nwait 1\nshow\n" +
             "click Page_Diamonds/GameObject/Shop0/btn\nwait 2\nshow\nclick GameWindow/Diamonds\nwait 1\nshow\nwait 5\nshow"));
         Assert.Equal("0", GameRun.Label(shows[0], "GameWindow/diamondLabel"));
@@ -120,6 +121,15 @@ public class RewardsTests
         TimeSpan left = TimeSpan.Parse(GameRun.Label(shows[2], "Page_Diamonds/GameObject/Shop0/btn/label"));
         Assert.InRange(left.TotalSeconds, 21590, 21600);
         Assert.InRange(TimeSpan.Parse(GameRun.Label(shows[3], "Page_Diamonds/GameObject/Shop0/btn/label")).TotalSeconds, left.TotalSeconds - 6, left.TotalSeconds - 4);
+
+        // Started again after the six hours: the pack is free again, with no countdown.
+        string file = Path.Combine(run.DataDir, "PlayerPrefs.json");
+        JsonNode prefs = JsonNode.Parse(File.ReadAllText(file));
+        prefs["strings"]["_videoAds2DiamondTimes"] = (long.Parse(run.Saved("_videoAds2DiamondTimes")) - TimeSpan.FromHours(6).Ticks).ToString();
+        File.WriteAllText(file, prefs.ToJsonString());
+        var later = GameRun.Shows(run.Play("click GameWindow/Diamonds\nwait 1\nshow"))[0];
+        Assert.True(later.ContainsKey("Page_Diamonds/GameObject/Shop0/btn"));
+        Assert.False(later.ContainsKey("Page_Diamonds/GameObject/Shop0/btn/label"));
     }
 
     [Fact]
@@ -250,6 +260,24 @@ public class RewardsGameTests
         Assert.Equal("1000+", Text("Page_Rank/GameObject/Player/rank"));
         Assert.Equal(SingerObject<SLongUnitTransform>.inst.Transform(Wallet.GetMoney(SLongMoneyManager.MoneyType.Money1)), Text("Page_Rank/GameObject/Player/money/money"));
         Page_Rank.inst.Hide();
+    }
+
+    /// <summary>
+    /// A rank avatar whose file is gone is downloaded again and cached again under its address.
+    /// </summary>
+    [Fact]
+    public void RankAvatarIsCachedAgainWhenItsFileIsGone()
+    {
+        PictureCache cache = new PictureCache();
+        cache.Init();
+        cache.Add("http://avatars/1.png", new byte[] { 1 });
+        foreach (string file in Directory.GetFiles(Application.persistentDataPath + "/_RankPicture"))
+        {
+            File.Delete(file);
+        }
+        Assert.Null(cache.GetPicture("http://avatars/1.png"));
+        cache.Add("http://avatars/1.png", new byte[] { 2 });
+        Assert.Equal(new byte[] { 2 }, cache.GetPicture("http://avatars/1.png"));
     }
 
     [Fact]

@@ -51,7 +51,10 @@ public class AssetsManager : SingerObject<AssetsManager>
 #endif
         if (assetBundle != null)
         {
-            return assetBundle.LoadAsset<T>(System.IO.Path.GetFileName(path));
+            T asset = assetBundle.LoadAsset<T>(System.IO.Path.GetFileName(path));
+            // The asset stays loaded; the bundle is let go so that it can be loaded again.
+            assetBundle.Unload(false);
+            return asset;
         }
         return null;
 	}

@@ -133,9 +133,11 @@ public class Battle
 
     void stopCd()
     {
-        // bossCd must be set before a battle ends; unlike startCd this does not check for null.
-        bossCd.SetActive(false);
-        bossCd.Stop();
+        if (bossCd != null)
+        {
+            bossCd.SetActive(false);
+            bossCd.Stop();
+        }
     }
 
     void killEnemy()

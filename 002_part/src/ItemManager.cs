@@ -56,7 +56,7 @@ public class ItemManager : SingerObject<ItemManager>
         int intType = (int)type;
         UtilsCollections.DicDoSomething(items, (k, v) =>
         {
-            if (k <= intType)
+            if (type == ItemType.Normal ? IsNormalItem(k) : type == ItemType.Skin ? IsSkin(k) : IsMoney(k))
             {
                 list.Add(k);
             }
@@ -100,13 +100,13 @@ public class ItemManager : SingerObject<ItemManager>
         if (itemCounts.ContainsKey(id))
         {
             itemCounts[id] += count;
-            UtilsEvent.Excute(OnItemCountChange, id, count);
-            SingerObject<EventDispatcher>.inst.DispatchEvent(EventKey.OnItemCountChange, new int[] { id, count });
         }
         else
         {
             itemCounts[id] = count;
         }
+        UtilsEvent.Excute(OnItemCountChange, id, count);
+        SingerObject<EventDispatcher>.inst.DispatchEvent(EventKey.OnItemCountChange, new int[] { id, count });
 
     }
 

@@ -182,8 +182,13 @@ public class Page_Diamonds : Page_DiamondsAutoProduce
         string lastAdsTime = PlayerPrefs.GetString(SAVE_KEY, "0");
 
         long res;
-        // A missing or unparsable value leaves res at 0, which counts as never watched.
+        // A missing or unparsable value leaves res at 0, which counts as never watched; so does a
+        // cooldown that has passed.
         long.TryParse(lastAdsTime, out res);
+        if ((System.DateTime.Now.Ticks - res) / 10000000f >= MaxCD)
+        {
+            res = 0;
+        }
 
         if (res > 0)
         {
@@ -242,7 +247,7 @@ public class Page_Diamonds : Page_DiamondsAutoProduce
 
     /// <summary>
     /// Removes only the timer component; videoAdsTimerGO stays and gets a new timer on the next
-    /// reset.
+    /// reset. The free reward shows again.
     /// </summary>
     public void TimerEndEvent()
     {
@@ -252,6 +257,9 @@ public class Page_Diamonds : Page_DiamondsAutoProduce
             Destroy(videoAdsTimer);
             isTimer = false;
             SetText(cutDownLabel, "24:00:00");
+            free_in.SetActive(false);
+            cutDownLabel.gameObject.SetActive(false);
+            free.SetActive(true);
         }
     }
 

@@ -180,7 +180,7 @@ public partial class Page_Fixed : Page_FixedAutoProduce
     private void Update()
     {
         cd += Time.deltaTime;
-        if (cd >= GameSettingList.inst.list[0].spree_DisplayTime)
+        if (!isClose && cd >= GameSettingList.inst.list[0].spree_DisplayTime)
         {
             isClose = true;
             cd = 0;

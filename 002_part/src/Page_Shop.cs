@@ -134,8 +134,7 @@ public class Page_Shop : Page_ShopAutoProduce
             Page_Diamonds.inst.Show();
             return;
         }
-        // The purchase always goes to the Earth map, while the price uses the current map.
-        SingerObject<CTBuyManager>.inst.Buy(id, MoneyData, SceneThingManager.BigMapType.Earth);
+        SingerObject<CTBuyManager>.inst.Buy(id, MoneyData, SingerObject<GameSceneManager>.inst.curMap);
     }
 
     public void CallBack_DoInit(string msg)

@@ -159,6 +159,7 @@ public class Page_Victory : Page_VictoryAutoProduce
 
         // Reveals the button panel only when the victory animation ends; the panel is hidden just
         // above until then.
+        victory.state.End -= onSkeFinish;
         victory.state.End += onSkeFinish;
 
         UIUtils.OpenWindows(Ts, this, Shadow2, () =>

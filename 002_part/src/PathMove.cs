@@ -100,6 +100,7 @@ public class PathMove : GameElement {
 			}
 			// OnMoveEnd fires at the end of every lap for Loop and Pingpong, not only once.
 			OnMoveEnd.Excute();
+			if(curList.Count==0){return;}
 			
 		}
 		

@@ -38,9 +38,7 @@ public class PictureCache : SingerObject<PictureCache>
     {
         string _name = _key.Replace();
         IsDateChange = true;
-        // Dictionary.Add throws on a key that is already present, so each key can only be added
-        // once per session.
-        _pirctures.Add(_key, _name);
+        _pirctures[_key] = _name;
         if (!File.Exists(CacheName + "/" + _name + ".byte"))
         {
             FileStream fs = File.Create(CacheName + "/" + _name + ".byte");

@@ -18,7 +18,7 @@ public class TweenEffectComponent : MonoBehaviour
     {
         // Child tweeners, inactive ones included, are collected once on first enable; children
         // added later are not picked up.
-        if (tws == null)
+        if (tws == null || tws.Count == 0)
         {
             tws = new List<UITweener>();
             tws.AddRange(GetComponentsInChildren<UITweener>(true));

@@ -167,6 +167,9 @@ namespace UnityEngine
 
         /// <summary>Bundle contents cannot be read here: null.</summary>
         public T LoadAsset<T>(string name) where T : Object { return null; }
+
+        /// <summary>A bundle here holds nothing, so letting it go frees nothing.</summary>
+        public void Unload(bool unloadAllLoadedObjects) { }
     }
 
     /// <summary>Unity's JSON: public fields only (no properties), unknown keys ignored, missing fields keep their defaults.</summary>
