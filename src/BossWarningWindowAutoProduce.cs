@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine;
 
 /// <summary>
 /// Caches the two intro effects and their tweens; the child paths must match the prefab hierarchy

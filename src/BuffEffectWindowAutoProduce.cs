@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine;
 
 /// <summary>
 /// The child paths must match the prefab; the icon's position and alpha tweens share the Texture
