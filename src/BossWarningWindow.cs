@@ -19,8 +19,7 @@ public class BossWarningWindow : BossWarningWindowAutoProduce
         {
             if (_inst == null)
             {
-                GameObject go = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath);
-                _inst = go.AddComponent<BossWarningWindow>();
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath).AddComponent<BossWarningWindow>();
             }
             return _inst;
         }

@@ -48,8 +48,7 @@ public class GameWindow : Window
         {
             if (_inst == null)
             {
-                GameObject go = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath);
-                _inst = go.AddComponent<GameWindow>();
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath).AddComponent<GameWindow>();
             }
             return _inst;
         }

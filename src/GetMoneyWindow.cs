@@ -22,8 +22,7 @@ public class GetMoneyWindow : Window
         {
             if (_inst == null)
             {
-                GameObject go = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath);
-                _inst = go.AddComponent<GetMoneyWindow>();
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath).AddComponent<GetMoneyWindow>();
             }
             return _inst;
         }

@@ -14,8 +14,7 @@ public class Page_Award : Window
         {
             if (_inst == null)
             {
-                var go = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath);
-                _inst = go.AddComponent<Page_Award>();
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath).AddComponent<Page_Award>();
             }
             return _inst;
         }

@@ -19,8 +19,7 @@ public class Page_BattleGridUnlockPanel : Window
             {
                 // Loaded and attached on first access only; later calls reuse the same component
                 // until it is destroyed.
-                var go = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath);
-                _inst = go.AddComponent<Page_BattleGridUnlockPanel>();
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath).AddComponent<Page_BattleGridUnlockPanel>();
             }
             return _inst;
         }

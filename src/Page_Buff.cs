@@ -26,8 +26,7 @@ public class Page_Buff : Page_BuffAutoProduce
         {
             if (_inst == null)
             {
-                var go = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath);
-                _inst = go.AddComponent<Page_Buff>();
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath).AddComponent<Page_Buff>();
             }
             return _inst;
         }

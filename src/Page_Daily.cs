@@ -25,8 +25,7 @@ public class Page_Daily : Page_DailyAutoProduce
         {
             if (_inst == null)
             {
-                GameObject inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath);
-                _inst = inst.AddComponent<Page_Daily>();
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath).AddComponent<Page_Daily>();
             }
             return _inst;
         }

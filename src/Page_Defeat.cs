@@ -18,8 +18,7 @@ public class Page_Defeat : Page_DefeatAutoProduce
         {
             if (_inst == null)
             {
-                GameObject inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath);
-                _inst = inst.AddComponent<Page_Defeat>() as Page_Defeat;
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath).AddComponent<Page_Defeat>();
             }
             return _inst;
         }

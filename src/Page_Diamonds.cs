@@ -22,8 +22,7 @@ public class Page_Diamonds : Page_DiamondsAutoProduce
         {
             if (_inst == null)
             {
-                GameObject inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath);
-                _inst = inst.AddComponent<Page_Diamonds>() as Page_Diamonds;
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath).AddComponent<Page_Diamonds>();
             }
             return _inst;
         }

@@ -29,8 +29,7 @@ public partial class Page_Fixed : Page_FixedAutoProduce
         {
             if (_inst == null)
             {
-                GameObject go = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath);
-                _inst = go.AddComponent<Page_Fixed>();
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath).AddComponent<Page_Fixed>();
             }
             return _inst;
         }

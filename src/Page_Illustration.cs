@@ -28,8 +28,7 @@ public partial class Page_Illustration : Page_IllustrationAutoProduce
         {
             if (_inst == null)
             {
-                GameObject go = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath);
-                _inst = go.AddComponent<Page_Illustration>();
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath).AddComponent<Page_Illustration>();
             }
             return _inst;
         }

@@ -29,8 +29,7 @@ public partial class Page_Information : Page_InformationAutoProduce
         {
             if (_inst == null)
             {
-                GameObject go = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath);
-                _inst = go.AddComponent<Page_Information>();
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath).AddComponent<Page_Information>();
             }
             return _inst;
         }

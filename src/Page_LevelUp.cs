@@ -9,8 +9,7 @@ public class Page_LevelUp : Window
         {
             if (_inst == null)
             {
-                var go = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath);
-                _inst = go.AddComponent<Page_LevelUp>();
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath).AddComponent<Page_LevelUp>();
             }
             return _inst;
         }

@@ -30,8 +30,7 @@ public class Page_Offline : Page_OfflineAutoProduce
         {
             if (_inst == null)
             {
-                GameObject go = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath);
-                _inst = go.AddComponent<Page_Offline>();
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath).AddComponent<Page_Offline>();
             }
             return _inst;
         }

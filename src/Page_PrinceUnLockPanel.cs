@@ -25,8 +25,7 @@ public class Page_PrinceUnLockPanel : Window
         {
             if (_inst == null)
             {
-                GameObject go = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath);
-                _inst = go.AddComponent<Page_PrinceUnLockPanel>();
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath).AddComponent<Page_PrinceUnLockPanel>();
             }
             return _inst;
         }

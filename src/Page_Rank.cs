@@ -25,8 +25,7 @@ public class Page_Rank : Page_RankAutoProduce{
 		{
 			if (_inst == null)
 			{
-				var go = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath);
-				_inst = go.AddComponent<Page_Rank>();
+				_inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath).AddComponent<Page_Rank>();
 			}
 			return _inst;
 		}

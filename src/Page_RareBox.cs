@@ -27,8 +27,7 @@ public class Page_RareBox : Page_RareBoxAutoProduce{
 		{
 			if (_inst == null)
 			{
-				var go = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath);
-				_inst = go.AddComponent<Page_RareBox>();
+				_inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath).AddComponent<Page_RareBox>();
 			}
 			return _inst;
 		}

@@ -13,8 +13,7 @@ public class Page_Roulette : Page_RouletteAutoProduce
         {
             if (_inst == null)
             {
-                var go = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath);
-                _inst = go.AddComponent<Page_Roulette>();
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath).AddComponent<Page_Roulette>();
             }
             return _inst;
         }

@@ -9,8 +9,7 @@ public class Page_Shop : Page_ShopAutoProduce
         {
             if (_inst == null)
             {
-                var go = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath);
-                _inst = go.AddComponent<Page_Shop>();
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath).AddComponent<Page_Shop>();
             }
             return _inst;
         }

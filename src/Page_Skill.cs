@@ -30,8 +30,7 @@ public class Page_Skill : Page_SkillAutoProduce
         {
             if (_inst == null)
             {
-                GameObject uiprefab = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath, true);
-                _inst = uiprefab.AddComponent<Page_Skill>();
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath, true).AddComponent<Page_Skill>();
             }
             return _inst;
         }

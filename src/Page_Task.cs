@@ -26,8 +26,7 @@ public class Page_Task : Page_TaskAutoProduce
         {
             if (_inst == null)
             {
-                GameObject uiprefab = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath, true);
-                _inst = uiprefab.AddComponent<Page_Task>();
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath, true).AddComponent<Page_Task>();
             }
             return _inst;
         }

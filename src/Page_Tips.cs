@@ -23,8 +23,7 @@ public class Page_Tips : Page_TipsAutoProduce
         {
             if (_inst == null)
             {
-                GameObject uiprefab = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath, true);
-                _inst = uiprefab.AddComponent<Page_Tips>();
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath, true).AddComponent<Page_Tips>();
             }
             return _inst;
         }

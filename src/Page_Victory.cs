@@ -15,8 +15,7 @@ public class Page_Victory : Page_VictoryAutoProduce
         {
             if (_inst == null)
             {
-                GameObject go = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath, true);
-                _inst = go.AddComponent<Page_Victory>();
+                _inst = SingerObject<AssetsManager>.inst.Load<GameObject>(UIPath, true).AddComponent<Page_Victory>();
 
             }
             return _inst;
