@@ -235,7 +235,7 @@ public class Page_Skill : Page_SkillAutoProduce
         string signal = string.Empty;
         // Skill type 3 shows its effect with a minus sign and every other type with a plus, for
         // example "-5%" against "+5%".
-        if (id != 3)
+        if (id != (int)SkillManager.SkillType.AtkCd)
         {
             signal = "+";
         }

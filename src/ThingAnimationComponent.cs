@@ -126,7 +126,7 @@ public class ThingAnimationComponent : MonoBehaviour
         {
             id = -3;
         }
-        else if (id < -1000)
+        else if (id < -buyIdOffset)
         {
             id = -2;
         }
