@@ -58,8 +58,7 @@ public class AdsManager : MonoBehaviour
         else
         {
             Debug.Log("没有可用广告");
-            TableDescription meg = TableDescriptionList.inst.list[7];
-            CTMessageManager.inst.ShowTip(meg);
+            CTMessageManager.inst.ShowTip(TableDescriptionList.inst.list[7]);
 
         }
 

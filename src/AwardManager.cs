@@ -58,8 +58,7 @@ public class AwardManager : SingerObject<AwardManager>
                 SLongMoneyManager.inst.AddMoney(newMoney2);
                 break;
             case AwardType.Sp:
-                string sp = value + "";
-                SLongMoneyManager.inst.AddMoney(sp, SLongMoneyManager.MoneyType.Sp);
+                SLongMoneyManager.inst.AddMoney(value + "", SLongMoneyManager.MoneyType.Sp);
                 break;
         }
     }

@@ -22,8 +22,7 @@ public class BackHomeEffectManager : SingerObject<BackHomeEffectManager>
 
     public void PlayEffect(Vector3 from, Vector3 to, int id, int ind)
     {
-        var com = GetComponent();
-        com.Play(from, to, id, ind);
+        GetComponent().Play(from, to, id, ind);
     }
 
     BackHomeEffectComponent GetComponent()

@@ -93,7 +93,7 @@ public class Battle
             // BossAllWave 3, times 47 gives lvl 4, wave 1 and index 7 + 10 = 17.
             lvl = (int)(times / BattleManager.inst.BossCountOneLvl);
 
-            int loopBossIndex = (int)lvl % BattleManager.inst.BossAllWave;
+            int loopBossIndex = lvl % BattleManager.inst.BossAllWave;
             int index = (int)(times % BattleManager.inst.BossCountOneLvl + loopBossIndex * BattleManager.inst.BossCountOneLvl);
             enemy = ObjectPoolManager.inst.GetFromPool<BattleActor>();
             BattleManager.CloneActor(enemy, GetEnemyData(index));

@@ -24,8 +24,7 @@ public class BattleWrap : SingerObject<BattleWrap>
 
     public BattleWrap()
     {
-        TextAsset text = Resources.Load<TextAsset>("table/BattleActor");
-        BattleActorList table = JsonUtility.FromJson<BattleActorList>(text.text);
+        BattleActorList table = JsonUtility.FromJson<BattleActorList>(Resources.Load<TextAsset>("table/BattleActor").text);
         foreach (BattleActor actor in table.actors)
         {
             if (!actorsEmenyHasBossBattle.ContainsKey(actor.smallScene))

@@ -117,15 +117,11 @@ public class BuffManager : SingerObject<BuffManager>
     }
     public int GetBuffTime(BuffType _buffType)
     {
-        BuffCutDown buff = cds[(int)_buffType];
-
-        return (int)buff.downCd;
+        return (int)cds[(int)_buffType].downCd;
     }
     public float GetBuffTimeF(BuffType _buffType)
     {
-        BuffCutDown buff = cds[(int)_buffType];
-
-        return buff.downCd;
+        return cds[(int)_buffType].downCd;
     }
     public void AddBuff(BuffType _buffType, int value)
     {

@@ -10,9 +10,8 @@ public class CombineTaskManager : SingerObject<CombineTaskManager>
 
     public void Init() {
         combineTasks = new Dictionary<int, Task>();
-        List<Task> tasks = TaskList.inst.list;
         // A later task with the same value2 replaces the earlier one.
-        tasks.ListDoSomething((t,ind)=> {
+        TaskList.inst.list.ListDoSomething((t,ind)=> {
             if (t.type != (int)TaskType.LevelUp && t.type != (int)TaskType.BossKillTimes && t.type != (int)TaskType.GetDiamond)
             {
                 combineTasks[t.value2] = t;

@@ -59,27 +59,26 @@ public class LevelUnlockMananger : SingerObject<LevelUnlockMananger>
         Max
     }
 
-    Dictionary<UnlockFunction, int> dic;
+    Dictionary<UnlockFunction, int> unlockLvls;
     public void Init()
     {
-        dic = new Dictionary<UnlockFunction, int>();
-        List<TableLevelUnlock> list = TableLevelUnlockList.inst.list;
-        UtilsCollections.ListDoSomething(list, (func, ind) =>
+        unlockLvls = new Dictionary<UnlockFunction, int>();
+        UtilsCollections.ListDoSomething(TableLevelUnlockList.inst.list, (row, ind) =>
          {
-             dic[(UnlockFunction)func.id] = func.value;
+             unlockLvls[(UnlockFunction)row.id] = row.value;
          });
     }
 
     public bool IsUnlock(UnlockFunction func, int lvl)
     {
-        return dic == null || !dic.ContainsKey(func) || dic[func] <= lvl;
+        return unlockLvls == null || !unlockLvls.ContainsKey(func) || unlockLvls[func] <= lvl;
     }
 
 
     public List<UnlockFunction> UnlockNewFunction(int lvl)
     {
         List<UnlockFunction> list = null;
-        UtilsCollections.DicDoSomething(dic, (k, v) =>
+        UtilsCollections.DicDoSomething(unlockLvls, (k, v) =>
         {
             if (v == lvl)
             {

@@ -142,8 +142,7 @@ public class Page_Diamonds : Page_DiamondsAutoProduce
     {
         string curTimeStamp = System.DateTime.Now.Ticks + "";
         PlayerPrefs.SetString(SAVE_KEY, curTimeStamp);
-        var t = CDTimer();
-        ResetVideoAdsTimer(t);
+        ResetVideoAdsTimer(CDTimer());
         // The free reward is a random diamond count taken from rand().
         GetMoneyWindow.inst.SetDataAndShow(global::Page_Diamonds.rand() + "", SLongMoneyManager.MoneyType.Diamond);
         CacheDate.instance.adsType = CacheDate.AdsType.Null;
@@ -223,8 +222,7 @@ public class Page_Diamonds : Page_DiamondsAutoProduce
     public bool IsTimimg()
     {
         bool r = false;
-        var t = CDTimer();
-        if (t < MaxCD)
+        if (CDTimer() < MaxCD)
         {
             r = true;
         }

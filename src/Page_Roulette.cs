@@ -55,8 +55,7 @@ public class Page_Roulette : Page_RouletteAutoProduce
         };
         // The diamond price always comes from the first row of the cost table; an empty table
         // throws here.
-        TableDiamondsExpend tableDiamondsExpend = TableDiamondsExpendList.inst.list[0];
-        SetText(diamond, tableDiamondsExpend.diamonds_LuckySpin.ToString());
+        SetText(diamond, TableDiamondsExpendList.inst.list[0].diamonds_LuckySpin.ToString());
     }
 
     protected override void DoShow()

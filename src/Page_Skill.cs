@@ -67,8 +67,7 @@ public class Page_Skill : Page_SkillAutoProduce
             string moneyValue = skill.GetUpLvlMoneyValue();
             // Coins are spent only when UpgradeLvl reports success, so a refused upgrade costs
             // nothing. In test mode the upgrade is free.
-            bool flag = SingerObject<SceneThingManager>.inst.skillManagers[(int)SingerObject<GameSceneManager>.inst.curMap].UpgradeLvl((SkillManager.SkillType)skillValue[0], 1);
-            if (flag)
+            if (SingerObject<SceneThingManager>.inst.skillManagers[(int)SingerObject<GameSceneManager>.inst.curMap].UpgradeLvl((SkillManager.SkillType)skillValue[0], 1))
             {
                 if (!CTProjectEntry.inst.IsTest)
                 {
@@ -89,8 +88,7 @@ public class Page_Skill : Page_SkillAutoProduce
         {
             Skill skill = SingerObject<SceneThingManager>.inst.skillManagers[(int)SingerObject<GameSceneManager>.inst.curMap].GetSkill((SkillManager.SkillType)skillValue[1]);
             string moneyValue = skill.GetUpLvlMoneyValue();
-            bool flag = SingerObject<SceneThingManager>.inst.skillManagers[(int)SingerObject<GameSceneManager>.inst.curMap].UpgradeLvl((SkillManager.SkillType)skillValue[1], 1);
-            if (flag)
+            if (SingerObject<SceneThingManager>.inst.skillManagers[(int)SingerObject<GameSceneManager>.inst.curMap].UpgradeLvl((SkillManager.SkillType)skillValue[1], 1))
             {
                 if (!CTProjectEntry.inst.IsTest)
                 {
@@ -107,8 +105,7 @@ public class Page_Skill : Page_SkillAutoProduce
         {
             Skill skill = SingerObject<SceneThingManager>.inst.skillManagers[(int)SingerObject<GameSceneManager>.inst.curMap].GetSkill((SkillManager.SkillType)skillValue[2]);
             string moneyValue = skill.GetUpLvlMoneyValue();
-            bool flag = SingerObject<SceneThingManager>.inst.skillManagers[(int)SingerObject<GameSceneManager>.inst.curMap].UpgradeLvl((SkillManager.SkillType)skillValue[2], 1);
-            if (flag)
+            if (SingerObject<SceneThingManager>.inst.skillManagers[(int)SingerObject<GameSceneManager>.inst.curMap].UpgradeLvl((SkillManager.SkillType)skillValue[2], 1))
             {
                 if (!CTProjectEntry.inst.IsTest)
                 {
@@ -125,8 +122,7 @@ public class Page_Skill : Page_SkillAutoProduce
         {
             Skill skill = SingerObject<SceneThingManager>.inst.skillManagers[(int)SingerObject<GameSceneManager>.inst.curMap].GetSkill((SkillManager.SkillType)skillValue[3]);
             string moneyValue = skill.GetUpLvlMoneyValue();
-            bool flag = SingerObject<SceneThingManager>.inst.skillManagers[(int)SingerObject<GameSceneManager>.inst.curMap].UpgradeLvl((SkillManager.SkillType)skillValue[3], 1);
-            if (flag)
+            if (SingerObject<SceneThingManager>.inst.skillManagers[(int)SingerObject<GameSceneManager>.inst.curMap].UpgradeLvl((SkillManager.SkillType)skillValue[3], 1))
             {
                 if (!CTProjectEntry.inst.IsTest)
                 {

@@ -41,8 +41,7 @@ public class PictureCache : SingerObject<PictureCache>
         _pirctures[_key] = _name;
         if (!File.Exists(CacheName + "/" + _name + ".byte"))
         {
-            FileStream fs = File.Create(CacheName + "/" + _name + ".byte");
-            fs.Close();
+            File.Create(CacheName + "/" + _name + ".byte").Close();
             File.WriteAllBytes(CacheName + "/" + _name + ".byte", _data);
         }
     }

@@ -71,8 +71,7 @@ public class SoundManager : SingerMonoObject<SoundManager>
         {
             return;
         }
-        AudioClip clip = Resources.Load<AudioClip>("Sound/" + type);
-        se.clip = clip;
+        se.clip = Resources.Load<AudioClip>("Sound/" + type);
         se.Play();
     }
 

@@ -81,8 +81,7 @@ public class TaskManager : SingerObject<TaskManager>
         {
             return false;
         }
-        int status = taskStatus.GetByKey(task.id);
-        return status >= (int)TaskStatus.CanGetAward;
+        return taskStatus.GetByKey(task.id) >= (int)TaskStatus.CanGetAward;
     }
 
     // 是否可领取
@@ -92,8 +91,7 @@ public class TaskManager : SingerObject<TaskManager>
         {
             return false;
         }
-        int status = taskStatus.GetByKey(task.id);
-        return status == (int)TaskStatus.CanGetAward;
+        return taskStatus.GetByKey(task.id) == (int)TaskStatus.CanGetAward;
     }
 
     // 是否已领取
@@ -109,8 +107,7 @@ public class TaskManager : SingerObject<TaskManager>
         {
             return IsCompleted(task);
         }
-        int status = taskStatus.GetByKey(task.id);
-        return status > (int)TaskStatus.CanGetAward;
+        return taskStatus.GetByKey(task.id) > (int)TaskStatus.CanGetAward;
     }
 
     // 通知检测任务完成情况接口 
@@ -132,8 +129,7 @@ public class TaskManager : SingerObject<TaskManager>
             {
                 int type = paras[0];
                 int val = paras[1];
-                List<Task> alltasks = SingerObject<TaskManager>.inst.GetTypeAllTask(type);
-                alltasks.ListDoSomething((Task t, int ind) =>
+                SingerObject<TaskManager>.inst.GetTypeAllTask(type).ListDoSomething((Task t, int ind) =>
                 {
                     // A task completes once the reported value reaches its threshold, e.g. value
                     // 10 with val 12. Completed tasks are skipped, so their reward is not granted
