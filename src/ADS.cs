@@ -127,20 +127,20 @@ public class ADS
     {
         log("-------getCallBackPayID----------" + parma);
        
-        int flag = -1;
+        int payID = -1;
         try
         {
             
             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            flag = jo.Call<int>("getCallBackPayID", parma);
+            payID = jo.Call<int>("getCallBackPayID", parma);
         }
         catch(Exception)
         {
             return -1;
         }
        
-        return flag;
+        return payID;
         
     }
 

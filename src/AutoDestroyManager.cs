@@ -18,10 +18,10 @@ public class AutoDestroyManager : SingerMonoObject<AutoDestroyManager>
     }
 
     /// <summary>
-    /// go_dic and sec_dic are parallel lists; an index must point to the same object in both.
+    /// go_list and sec_list are parallel lists; an index must point to the same object in both.
     /// </summary>
-    private List<GameObject> go_dic = new List<GameObject>();
-    private List<float> sec_dic = new List<float>();
+    private List<GameObject> go_list = new List<GameObject>();
+    private List<float> sec_list = new List<float>();
     private List<int> waitToAutoDestroy = new List<int>();
 
     public void Add(float second, GameObject go)
@@ -29,15 +29,15 @@ public class AutoDestroyManager : SingerMonoObject<AutoDestroyManager>
         if (go != null)
         {
             // Adding an object already listed resets its timer instead of adding a second entry.
-            if (go_dic.Contains(go))
+            if (go_list.Contains(go))
             {
-                var index = go_dic.IndexOf(go);
-                sec_dic[index] = second;
+                var index = go_list.IndexOf(go);
+                sec_list[index] = second;
             }
             else
             {
-                go_dic.Add(go);
-                sec_dic.Add(second);
+                go_list.Add(go);
+                sec_list.Add(second);
             }
         }
     }
@@ -57,11 +57,11 @@ public class AutoDestroyManager : SingerMonoObject<AutoDestroyManager>
             return;
         }
 
-        sec_dic.ListDoSomething((s, ind) =>
+        sec_list.ListDoSomething((s, ind) =>
         {
             // Example: 1 second at a fixedDeltaTime of 0.02 runs out after 50 fixed steps.
-            sec_dic[ind] -= Time.fixedDeltaTime;
-            if (sec_dic[ind] <= 0)
+            sec_list[ind] -= Time.fixedDeltaTime;
+            if (sec_list[ind] <= 0)
             {
                 waitToAutoDestroy.Add(ind);
             }
@@ -74,9 +74,9 @@ public class AutoDestroyManager : SingerMonoObject<AutoDestroyManager>
             waitToAutoDestroy.Reverse();
             waitToAutoDestroy.ListDoSomething((cInd, ind) =>
             {
-                sec_dic.RemoveAt(cInd);
-                var go = go_dic[cInd];
-                go_dic.RemoveAt(cInd);
+                sec_list.RemoveAt(cInd);
+                var go = go_list[cInd];
+                go_list.RemoveAt(cInd);
                 Destroy(go);
             });
             waitToAutoDestroy.Clear();

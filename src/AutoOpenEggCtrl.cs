@@ -75,9 +75,9 @@ public class AutoOpenEggCtrl : CutDown
 
     void Check()
     {
-        eggs.DicDoSomething((k,v) =>
+        eggs.DicDoSomething((bmt,scenes) =>
         {
-            v.DicDoSomething((k1,v1) =>
+            scenes.DicDoSomething((sst,eggTimes) =>
             {
                 if (wouldOpenEggs.Count > 0)
                 {
@@ -90,19 +90,19 @@ public class AutoOpenEggCtrl : CutDown
                 }
 
                 // Keys are copied out first because OpenEgg removes entries while the loop runs.
-                v1.DicDoSomething((k2, v2) =>
+                eggTimes.DicDoSomething((ind, time) =>
                 {
-                    keys.Add(k2);
+                    keys.Add(ind);
                 });
 
-                keys.ListDoSomething((k3,v3) =>
+                keys.ListDoSomething((ind,i) =>
                 {
                     // Each check takes off checkTime; with openTime 5 and checkTime 2 an egg opens
                     // on the third check (5, 3, 1, -1).
-                    v1[k3] -= checkTime;
-                    if (v1[k3] <= 0)
+                    eggTimes[ind] -= checkTime;
+                    if (eggTimes[ind] <= 0)
                     {
-                        OpenEgg(k, k1, k3);
+                        OpenEgg(bmt, sst, ind);
                     }
                 });
             });

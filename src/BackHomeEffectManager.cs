@@ -27,14 +27,14 @@ public class BackHomeEffectManager : SingerObject<BackHomeEffectManager>
 
     BackHomeEffectComponent GetComponent()
     {
-        var com = GameObjectPoolManager.inst.GetGameObjectFromPool(sources, PREFAB_NAME);
+        var go = GameObjectPoolManager.inst.GetGameObjectFromPool(sources, PREFAB_NAME);
         // Only objects without a parent are moved under parent, so reused pooled objects keep
         // their place.
-        if (com.transform.parent == null)
+        if (go.transform.parent == null)
         {
-            UtilsGameObject.SetParent(com, parent.gameObject);
+            UtilsGameObject.SetParent(go, parent.gameObject);
         }
-        return com.GetComponent<BackHomeEffectComponent>();
+        return go.GetComponent<BackHomeEffectComponent>();
     }
 
     public void returnPool(BackHomeEffectComponent com)

@@ -148,12 +148,12 @@ public class Battle
     /// <summary>
     /// The enemy goes back to the pool before DoBattleEnd, so handlers must not use it.
     /// </summary>
-    void beEnd(bool flag)
+    void beEnd(bool win)
     {
         ObjectPoolManager.inst.ReturnPool<BattleActor>(enemy);
         stopCd();
         IsEnd = true;
-        BattleManager.inst.DoBattleEnd(flag);
+        BattleManager.inst.DoBattleEnd(win);
     }
 
     BattleActor GetEnemyData(int ind)

@@ -80,8 +80,8 @@ public class CombineEffectManager : SingerObject<CombineEffectManager>
         SingerMonoObject<GameObjectPoolManager>.inst.ReturnGameObjectPool(com.gameObject, "CombineEffectComponent");
     }
 
-    public void ExcuteEnd(int ind, int j)
+    public void ExcuteEnd(int data, int sceneIndex)
     {
-        OnCombineEnd?.Invoke(ind, j);
+        OnCombineEnd?.Invoke(data, sceneIndex);
     }
 }

@@ -30,10 +30,10 @@ public class ItemList
         {
             if (_inst == null)
             {
-                var set = UnityEngine.Resources .Load<UnityEngine.TextAsset>("table/Item");
-                if (set != null && !string.IsNullOrEmpty(set.text))
+                var text = UnityEngine.Resources .Load<UnityEngine.TextAsset>("table/Item");
+                if (text != null && !string.IsNullOrEmpty(text.text))
                 {
-                    _inst = UnityEngine.JsonUtility.FromJson<ItemList>(set.text);
+                    _inst = UnityEngine.JsonUtility.FromJson<ItemList>(text.text);
                 }
                 else
                 {

@@ -99,7 +99,7 @@ public class LanguageManager : SingerObject<LanguageManager>
         return GetTxt(key, languageType);
     }
 
-    public string GetTxt(string key, LanguageType __languageType)
+    public string GetTxt(string key, LanguageType type)
     {
         Init();
         if (string.IsNullOrEmpty(key))
@@ -113,7 +113,7 @@ public class LanguageManager : SingerObject<LanguageManager>
             Debug.LogError("没有对应语言,key=" + key);
             return key;
         }
-        switch (__languageType)
+        switch (type)
         {
             case LanguageType.CN:
                 return lan.cn;

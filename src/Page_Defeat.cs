@@ -32,7 +32,7 @@ public class Page_Defeat : Page_DefeatAutoProduce
     /// </summary>
     void onWait()
     {
-        retoFirstMonster();
+        returnToFirstMonster();
     }
 
     /// <summary>
@@ -102,27 +102,27 @@ public class Page_Defeat : Page_DefeatAutoProduce
     /// </summary>
     public void IsScene(bool isScene)
     {
-        string t = string.Empty;
+        string key = string.Empty;
 
         if (isScene)
         {
             Ads.gameObject.SetActive(false);
             Back.gameObject.SetActive(true);
-            t = "You are defeated!";
+            key = "You are defeated!";
         }
         else
         {
             Ads.gameObject.SetActive(true);
             Back.gameObject.SetActive(false);
-            t = "Be Sorry!";
+            key = "Be Sorry!";
         }
 
         if (SingerObject<LanguageManager>.inst.languageType == LanguageManager.LanguageType.CN)
         {
             Content.gameObject.SetActive(false);
             CN.SetActive(true);
-            CN.transform.Find("Content4").GetComponent<LanguageComponent>().key = t;
-            SetText(CN.transform.Find("Content4").GetComponent<UILabel>(), SingerObject<LanguageManager>.inst.GetTxt(t));
+            CN.transform.Find("Content4").GetComponent<LanguageComponent>().key = key;
+            SetText(CN.transform.Find("Content4").GetComponent<UILabel>(), SingerObject<LanguageManager>.inst.GetTxt(key));
             HANT.SetActive(false);
         }
         else if (SingerObject<LanguageManager>.inst.languageType == LanguageManager.LanguageType.HANT)
@@ -130,13 +130,13 @@ public class Page_Defeat : Page_DefeatAutoProduce
             Content.gameObject.SetActive(false);
             CN.SetActive(false);
             HANT.SetActive(true);
-            HANT.transform.Find("Content4").GetComponent<LanguageComponent>().key = t;
-            SetText(HANT.transform.Find("Content4").GetComponent<UILabel>(), SingerObject<LanguageManager>.inst.GetTxt(t));
+            HANT.transform.Find("Content4").GetComponent<LanguageComponent>().key = key;
+            SetText(HANT.transform.Find("Content4").GetComponent<UILabel>(), SingerObject<LanguageManager>.inst.GetTxt(key));
         }
         else
         {
             Content.gameObject.SetActive(true);
-            SetText(Content4.gameObject.GetComponent<UILabel>(), SingerObject<LanguageManager>.inst.GetTxt(t));
+            SetText(Content4.gameObject.GetComponent<UILabel>(), SingerObject<LanguageManager>.inst.GetTxt(key));
         }
     }
 
@@ -155,7 +155,7 @@ public class Page_Defeat : Page_DefeatAutoProduce
         Hide();
     }
 
-    private void retoFirstMonster()
+    private void returnToFirstMonster()
     {
         SingerMonoObject<BattleManager>.inst.ReturnFirstEnemy();
         SingerMonoObject<BattleManager>.inst.EnterBattle((int)SingerObject<GameSceneManager>.inst.curMap);
@@ -206,7 +206,7 @@ public class Page_Defeat : Page_DefeatAutoProduce
     {
         if (isClose == false)
         {
-            retoFirstMonster();
+            returnToFirstMonster();
             isClose = true;
             UIUtils.CloseWindows(Ts, this, Shadow2);
         }

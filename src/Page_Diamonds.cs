@@ -179,23 +179,23 @@ public class Page_Diamonds : Page_DiamondsAutoProduce
         float time = MaxCD;
         string lastAdsTime = PlayerPrefs.GetString(SAVE_KEY, "0");
 
-        long res;
-        // A missing or unparsable value leaves res at 0, which counts as never watched; so does a
+        long lastTicks;
+        // A missing or unparsable value leaves lastTicks at 0, which counts as never watched; so does a
         // cooldown that has passed.
-        long.TryParse(lastAdsTime, out res);
-        if ((System.DateTime.Now.Ticks - res) / 10000000f >= MaxCD)
+        long.TryParse(lastAdsTime, out lastTicks);
+        if ((System.DateTime.Now.Ticks - lastTicks) / 10000000f >= MaxCD)
         {
-            res = 0;
+            lastTicks = 0;
         }
 
-        if (res > 0)
+        if (lastTicks > 0)
         {
 
             //上次时间与当前时间的差值
-            float _s = (System.DateTime.Now.Ticks - res) / 10000000f;
-            if (_s < MaxCD)
+            float passedSeconds = (System.DateTime.Now.Ticks - lastTicks) / 10000000f;
+            if (passedSeconds < MaxCD)
             {
-                time = MaxCD - _s;
+                time = MaxCD - passedSeconds;
                 isTimer = true;
             }
 

@@ -95,9 +95,9 @@ public partial class Page_Fixed : Page_FixedAutoProduce
             if (SingerObject<SLongMoneyManager>.inst.IsEnoughMoney(TableDiamondsExpendList.inst.list[0].diamonds_Spree.ToString(), SLongMoneyManager.MoneyType.Diamond))
             {
                 SingerObject<SLongMoneyManager>.inst.UseMoney(TableDiamondsExpendList.inst.list[0].diamonds_Spree.ToString(), SLongMoneyManager.MoneyType.Diamond);
-                // The reward uses _i, picked in DoShow, so the paid reward matches the icon the
+                // The reward uses awardIndex, picked in DoShow, so the paid reward matches the icon the
                 // player saw.
-                GetAward(_i);
+                GetAward(awardIndex);
                 isClose = true;
                 UIUtils.CloseWindows(Ts, this, Shadow2);
             }
@@ -123,12 +123,12 @@ public partial class Page_Fixed : Page_FixedAutoProduce
         switch ((AwardManager.AwardType)tableSpree.award_id)
         {
             case AwardManager.AwardType.OneMinueCoin:
-                string num = SLongNumberCalculator.multiply(SingerObject<GetMoneyManager>.inst.GetMoneyPerSecond(SingerObject<GameSceneManager>.inst.curMap,true), tableSpree.award_value * 60);
-                GetMoneyWindow.inst.SetDataAndShow(num, SLongMoneyManager.MoneyType.Money1);
+                string minuteCoins = SLongNumberCalculator.multiply(SingerObject<GetMoneyManager>.inst.GetMoneyPerSecond(SingerObject<GameSceneManager>.inst.curMap,true), tableSpree.award_value * 60);
+                GetMoneyWindow.inst.SetDataAndShow(minuteCoins, SLongMoneyManager.MoneyType.Money1);
                 break;
             case AwardManager.AwardType.OneHourCoin:
-                string num2 = SLongNumberCalculator.multiply(SingerObject<GetMoneyManager>.inst.GetMoneyPerSecond(SingerObject<GameSceneManager>.inst.curMap, true), tableSpree.award_value * 60 * 60);
-                GetMoneyWindow.inst.SetDataAndShow(num2, SLongMoneyManager.MoneyType.Money1);
+                string hourCoins = SLongNumberCalculator.multiply(SingerObject<GetMoneyManager>.inst.GetMoneyPerSecond(SingerObject<GameSceneManager>.inst.curMap, true), tableSpree.award_value * 60 * 60);
+                GetMoneyWindow.inst.SetDataAndShow(hourCoins, SLongMoneyManager.MoneyType.Money1);
                 break;
             case AwardManager.AwardType.Diamond:
                 GetMoneyWindow.inst.SetDataAndShow(tableSpree.award_value.ToString(), SLongMoneyManager.MoneyType.Diamond);
@@ -153,11 +153,11 @@ public partial class Page_Fixed : Page_FixedAutoProduce
         SetText(Title.gameObject.GetComponent<UILabel>(), SingerObject<LanguageManager>.inst.GetTxt(Title.key));
         SetText(AdsLan.gameObject.GetComponent<UILabel>(), SingerObject<LanguageManager>.inst.GetTxt(AdsLan.key));
         // A new reward is rolled on every show, so closing and reopening gives a fresh roll.
-        _i = RandomAward();
-        SetSprite(Award, TableSpreeList.inst.list[_i].icon.ToString());
-        SetText(Content, SingerObject<LanguageManager>.inst.GetTxt(TableSpreeList.inst.list[_i].desc2));
+        awardIndex = RandomAward();
+        SetSprite(Award, TableSpreeList.inst.list[awardIndex].icon.ToString());
+        SetText(Content, SingerObject<LanguageManager>.inst.GetTxt(TableSpreeList.inst.list[awardIndex].desc2));
         // For the box award, the label shows the current produce level plus box_IncLv.
-        if (TableSpreeList.inst.list[_i].award_id == GameSettingList.inst.list[0].box_award_id)
+        if (TableSpreeList.inst.list[awardIndex].award_id == GameSettingList.inst.list[0].box_award_id)
         {
             Level.SetActive(true);
             SetText(LevelLab, SingerObject<SceneThingManager>.inst.GetProduceLvl(SingerObject<GameSceneManager>.inst.curMap) + GameSettingList.inst.list[0].box_IncLv);
@@ -170,7 +170,7 @@ public partial class Page_Fixed : Page_FixedAutoProduce
         cd = 0;
     }
 
-    private int _i = 0;
+    private int awardIndex = 0;
     private int fixedAds = 0;
     private float cd = 0;
     /// <summary>
@@ -225,7 +225,7 @@ public partial class Page_Fixed : Page_FixedAutoProduce
     public void AdsCallBack()
     {
         CacheDate.instance.adsType = CacheDate.AdsType.Null;
-        GetAward(_i);
+        GetAward(awardIndex);
         Hide();
     }
 

@@ -222,15 +222,15 @@ public class Page_Rank : Page_RankAutoProduce{
     void TestRank()
     {
         Tools_JsonUtility.instance.GetRankingListInfo = new RankingList();
-        RankingList l_Temp = new RankingList();
-        List<RankingListInfo> l_Temp2 = new List<RankingListInfo>();
+        RankingList rankingList = new RankingList();
+        List<RankingListInfo> rankingInfos = new List<RankingListInfo>();
         for (int i = 1; i < 6; i++)
         {
             // Reads testUrl[i-1] for i from 1 to 5, so the list needs at least five entries.
-            l_Temp2.Add(new RankingListInfo() { no = i.ToString(), scorevalue = i.ToString(), picture = testUrl[i-1]});
+            rankingInfos.Add(new RankingListInfo() { no = i.ToString(), scorevalue = i.ToString(), picture = testUrl[i-1]});
         }
-        l_Temp.rankingLists = l_Temp2;
-        Tools_JsonUtility.instance.GetRankingListInfo = l_Temp;
+        rankingList.rankingLists = rankingInfos;
+        Tools_JsonUtility.instance.GetRankingListInfo = rankingList;
     }
 
     List<string> testUrl = new List<string>() {

@@ -98,12 +98,12 @@ public class Page_Roulette : Page_RouletteAutoProduce
                 case AwardManager.AwardType.OneHourCoin:
                     // Coin awards scale income per second by the award value in hours, so a value
                     // of 2 pays 7200 seconds of income.
-                    string count = SLongNumberCalculator.multiply(SingerObject<GetMoneyManager>.inst.GetMoneyPerSecond(SingerObject<GameSceneManager>.inst.curMap, true), TableLuckSpinList.inst.list[id - 1].award_value * 60 * 60);
-                    Page_Award.inst.SetDataAndShow(_id, TableLuckSpinList.inst.list[_id - 1].desc, count);
+                    string hourCoins = SLongNumberCalculator.multiply(SingerObject<GetMoneyManager>.inst.GetMoneyPerSecond(SingerObject<GameSceneManager>.inst.curMap, true), TableLuckSpinList.inst.list[id - 1].award_value * 60 * 60);
+                    Page_Award.inst.SetDataAndShow(_id, TableLuckSpinList.inst.list[_id - 1].desc, hourCoins);
                     break;
                 case AwardManager.AwardType.OneMinueCoin:
-                    string count1 = SLongNumberCalculator.multiply(SingerObject<GetMoneyManager>.inst.GetMoneyPerSecond(SingerObject<GameSceneManager>.inst.curMap, true), TableLuckSpinList.inst.list[id - 1].award_value * 60);
-                    Page_Award.inst.SetDataAndShow(_id, TableLuckSpinList.inst.list[_id - 1].desc, count1);
+                    string minuteCoins = SLongNumberCalculator.multiply(SingerObject<GetMoneyManager>.inst.GetMoneyPerSecond(SingerObject<GameSceneManager>.inst.curMap, true), TableLuckSpinList.inst.list[id - 1].award_value * 60);
+                    Page_Award.inst.SetDataAndShow(_id, TableLuckSpinList.inst.list[_id - 1].desc, minuteCoins);
                     break;
                 case AwardManager.AwardType.Diamond:
                     // Coin and diamond awards only fill the award page here; the other types are

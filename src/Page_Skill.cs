@@ -273,9 +273,9 @@ public class Page_Skill : Page_SkillAutoProduce
     /// True when the skill is affordable and not yet at max level. Unlike the row display, this
     /// ignores test mode.
     /// </summary>
-    public bool LevelUpPrinceEvent(int index)
+    public bool LevelUpPrinceEvent(int id)
     {
-        Skill skill = SingerObject<SceneThingManager>.inst.skillManagers[(int)SingerObject<GameSceneManager>.inst.curMap].GetSkill((SkillManager.SkillType)index);
+        Skill skill = SingerObject<SceneThingManager>.inst.skillManagers[(int)SingerObject<GameSceneManager>.inst.curMap].GetSkill((SkillManager.SkillType)id);
         return SingerObject<SLongMoneyManager>.inst.IsEnoughMoney(skill.GetUpLvlMoneyValue(), SLongMoneyManager.MoneyType.Money1) && !skill.IsMax();
     }
 

@@ -299,7 +299,7 @@ public class Page_Victory : Page_VictoryAutoProduce
         }
     }
 
-    public void onSkeFinish(Spine.TrackEntry num)
+    public void onSkeFinish(Spine.TrackEntry trackEntry)
     {
         Debug.Log("winwindowµ÷ÓÃÁË¡£¡£");
         if (goPanel != null)

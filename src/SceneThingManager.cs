@@ -228,27 +228,27 @@ public class SceneThingManager : SingerObject<SceneThingManager>
     {
         int[] from = things[bmt][fromSst];
         int[] to = things[bmt][toSst];
-        int a = from[fromIndex];
-        int b = to[toIndex];
-        if ((fromSst == toSst && fromIndex == toIndex) || a <= 0 || b < 0 || !IsOpen(bmt, toSst, toIndex))
+        int fromThing = from[fromIndex];
+        int toThing = to[toIndex];
+        if ((fromSst == toSst && fromIndex == toIndex) || fromThing <= 0 || toThing < 0 || !IsOpen(bmt, toSst, toIndex))
         {
             return -1;
         }
-        if (a == b)
+        if (fromThing == toThing)
         {
             // The highest level has nothing to merge into.
-            if (!SingerObject<CombineThingDataManager>.inst.thingData.ContainsKey(a + 1))
+            if (!SingerObject<CombineThingDataManager>.inst.thingData.ContainsKey(fromThing + 1))
             {
                 return -1;
             }
             from[fromIndex] = 0;
-            to[toIndex] = a + 1;
-            CheckMaxLvl(bmt, a + 1);
+            to[toIndex] = fromThing + 1;
+            CheckMaxLvl(bmt, fromThing + 1);
             UtilsEvent.Excute(OnBoardChange);
-            return a + 1;
+            return fromThing + 1;
         }
-        from[fromIndex] = b;
-        to[toIndex] = a;
+        from[fromIndex] = toThing;
+        to[toIndex] = fromThing;
         UtilsEvent.Excute(OnBoardChange);
         return 0;
     }

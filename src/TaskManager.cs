@@ -5,7 +5,7 @@ using UnityEngine;
 public class TaskManager : SingerObject<TaskManager>
 {
     // 领取任务奖励时的通知  
-    public const string NotifyTaskComplete = "NotifyTaskGetAward";
+    public const string NotifyTaskGetAward = "NotifyTaskGetAward";
 
     // 目标任务
     public Dictionary<int, Task> tasks = new Dictionary<int, Task>();
@@ -168,7 +168,7 @@ public class TaskManager : SingerObject<TaskManager>
     {
         // The status is set to collected before the reward is handed out.
         taskStatus[t.id] = (int)TaskStatus.GetAwarded;
-        SingerObject<EventDispatcher>.inst.DispatchEvent(NotifyTaskComplete, t);
+        SingerObject<EventDispatcher>.inst.DispatchEvent(NotifyTaskGetAward, t);
         if (SingerObject<ItemManager>.inst.IsMoney(t.rewardId))
         {
             // Money rewards use ids offset by 20000, e.g. rewardId 20001 becomes MoneyType value
