@@ -98,7 +98,6 @@ public class BuffEffectWindow : BuffEffectWindowAutoProduce
             go.transform.SetParent(this.transform.parent);
             go.transform.localScale = Vector3.one;
             go.SetActive(true);
-            int time = CTProjectEntry.gameSetting.inc_buff2_Time;
             // The extra coin effect is destroyed after 120 seconds whatever the buff length.
             Destroy(go, 120f);
         }

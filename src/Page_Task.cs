@@ -134,7 +134,6 @@ public class Page_Task : Page_TaskAutoProduce
                 list.Add(tasklist[j].id);
             }
         }
-        int fbShare = PlayerPrefs.GetInt("FB_Share", 0);
         listView.SetData(list);
         // Turning the list off and back on makes it refresh its layout after SetData.
         listView.gameObject.SetActive(false);
