@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Battle, bosses, buffs, skills and tasks (issue 5), run from the example start. With no warrior
+/// Battle, bosses, buffs, skills and tasks run from the example start. With no warrior
 /// in a battle slot a tap hits for 10: 14 taps beat level 1's five enemies, 15 more its boss.
 /// </summary>
 public class BattleTests

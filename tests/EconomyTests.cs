@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Coins, the shop and the merge board (issue 4), run from the example start.
+/// Coins, the shop and the merge board run from the example start.
 /// </summary>
 public class EconomyJobTests
 {

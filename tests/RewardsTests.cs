@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Rewards, ads, purchases, rank and saving, run from the example start (issue 6, jobs 1-5 and 7).
+/// Rewards, ads, purchases, rank and saving, run from the example start.
 /// </summary>
 public class RewardsTests
 {
